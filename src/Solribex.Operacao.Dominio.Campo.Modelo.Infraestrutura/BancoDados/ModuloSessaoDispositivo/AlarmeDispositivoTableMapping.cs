@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Data;
+using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
+using Solribex.Infrastructure.Database.DataMapping;
+using Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao;
+
+namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo;
+
+public sealed class AlarmeDispositivoTableMapping :
+    IndexedTableMapping
+{
+    public const string TableName = "device_alarm";
+
+    public const string Identidade = "iddevicealarm";
+    public const string Dispositivo = "iddevice";
+    public const string DataSessaoDispositivo = "iddevicesession";
+    public const string EventoAlarme = "idalarmevent";
+    public const string Latitude = "latitude";
+    public const string Longitude = "longitude";
+    public const string Valor = "value";
+
+    public AlarmeDispositivoTableMapping()
+        : base(TableName,
+            ColumnsIterator(),
+            AssociationIterator(),
+            null)
+    {
+    }
+
+    private static IEnumerable<ColumnInfo> ColumnsIterator()
+    {
+        yield return new ColumnInfo(Identidade, DbType.Int64, IsPrimaryKey: true, IsNullable: false);
+
+        yield return new ColumnInfo(DataSessaoDispositivo, DbType.Int64, IsPrimaryKey: true, IsNullable: false);
+        yield return new ColumnInfo(Dispositivo, DbType.Int32, IsPrimaryKey: true, IsNullable: false);
+
+        yield return new ColumnInfo(EventoAlarme, DbType.Int32, IsPrimaryKey: true, IsNullable: false);
+
+        yield return new ColumnInfo(Latitude, DbType.Double, IsPrimaryKey: false, IsNullable: false);
+        yield return new ColumnInfo(Longitude, DbType.Double, IsPrimaryKey: false, IsNullable: false);
+
+        yield return new ColumnInfo(Valor, DbType.Single, IsPrimaryKey: false, IsNullable: false);
+    }
+
+    private static IEnumerable<AssociationInfo> AssociationIterator()
+    {
+        yield return new AssociationInfo(
+            localColumnName: DataSessaoDispositivo,
+            foreignTableMapping: typeof(SessaoDispositivoTableMapping),
+            foreignColumnName: DataSessaoDispositivo,
+            isForeignKeyColumn: true);
+
+        yield return new AssociationInfo(
+            localColumnName: Dispositivo,
+            foreignTableMapping: typeof(SessaoDispositivoTableMapping),
+            foreignColumnName: Dispositivo,
+            isForeignKeyColumn: true);
+
+        yield return new AssociationInfo(
+            localColumnName: EventoAlarme,
+            foreignTableMapping: typeof(EventoAlarmeTableMapping),
+            foreignColumnName: EventoAlarme,
+            isForeignKeyColumn: true);
+    }
+}

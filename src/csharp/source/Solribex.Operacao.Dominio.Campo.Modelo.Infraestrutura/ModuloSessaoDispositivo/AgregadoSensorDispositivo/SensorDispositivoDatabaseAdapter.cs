@@ -1,0 +1,65 @@
+namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo.AgregadoSensorDispositivo
+{
+    using System.Collections.Generic;
+    using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoSensorDispositivo;
+    using general = Solribex.Infrastructure.Database.DataTransfer;
+
+    internal sealed class SensorDispositivoDatabaseAdapter :
+        general::DatabaseAdapter<SensorDispositivo>,
+        general::DatabaseToObjectAdapter<SensorDispositivo>,
+        general::ObjectToDatabaseAdapter<SensorDispositivo>,
+        general::ObjectToDatabaseAdapter<Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo>
+    {
+        public SensorDispositivo FromDataReader(general::MappedDbDataReader reader) =>
+            new(
+                new Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo(
+                    reader.GetDateTimeFromUnixTime("iddevicesensor"),
+                    new Capacidade.Dominio.Estrutura.Modelo.ModuloEvento.IdentidadeEventoSensor(reader.GetInt32("idsensorevent")),
+                    new Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSessaoDispositivo(
+                        reader.GetDateTimeFromUnixTime("iddevicesession"),
+                        new Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo.IdentidadeDispositivo(reader.GetInt32("iddevice")))),
+                new Mathematics.Model.Geographic.Position2D(
+                    new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(reader.GetDouble("latitude")),
+                    new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(reader.GetDouble("longitude"))),
+                reader.GetDouble("value"));
+
+        public IEnumerable<general::DbParameterDefinition> ToDbParameters(Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo value)
+        {
+            yield return new general::DbParameterDefinition(
+                "iddevicesensor",
+                value.Data.ToUnixTimeMillisecondsUtc());
+
+            yield return new general::DbParameterDefinition(
+                "iddevice",
+                value.SessaoDispositivo.Dispositivo.Valor);
+
+            yield return new general::DbParameterDefinition(
+                "iddevicesession",
+                value.SessaoDispositivo.DataInicio.ToUnixTimeMillisecondsUtc());
+
+            yield return new general::DbParameterDefinition(
+                "idsensorevent",
+                value.Evento.Valor);
+        }
+
+        public IEnumerable<general::DbParameterDefinition> ToDbParameters(SensorDispositivo value)
+        {
+            foreach (var item in this.ToDbParameters(value.Identidade))
+            {
+                yield return item;
+            }
+
+            yield return new general::DbParameterDefinition(
+                "latitude",
+                value.Posicao.Latitude);
+
+            yield return new general::DbParameterDefinition(
+                "longitude",
+                value.Posicao.Longitude);
+
+            yield return new general::DbParameterDefinition(
+                "value",
+                value.Valor);
+        }
+    }
+}
