@@ -216,22 +216,22 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             IEnumerable<AssociationInfo> Enumerate()
             {
                 yield return new AssociationInfo(
-                    columnName: DataSessaoOperador,
-                    destinationTableType: typeof(ResumoOcupacaoOperadorTableMapping),
-                    destinationColumnName: DataSessaoOperador,
-                    isForeignKey: true
+                    key: DataSessaoOperador,
+                    foreignModel: typeof(ResumoOcupacaoOperadorTableMapping),
+                    foreignKey: DataSessaoOperador,
+                    isMasterDetail: true
                 );
                 yield return new AssociationInfo(
-                    columnName: Dispositivo,
-                    destinationTableType: typeof(ResumoOcupacaoOperadorTableMapping),
-                    destinationColumnName: Dispositivo,
-                    isForeignKey: true
+                    key: Dispositivo,
+                    foreignModel: typeof(ResumoOcupacaoOperadorTableMapping),
+                    foreignKey: Dispositivo,
+                    isMasterDetail: true
                 );
                 yield return new AssociationInfo(
-                    columnName: EventoOcupacao,
-                    destinationTableType: typeof(ResumoOcupacaoOperadorTableMapping),
-                    destinationColumnName: EventoOcupacao,
-                    isForeignKey: true
+                    key: EventoOcupacao,
+                    foreignModel: typeof(ResumoOcupacaoOperadorTableMapping),
+                    foreignKey: EventoOcupacao,
+                    isMasterDetail: true
                 );
             }
         }

@@ -189,22 +189,22 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             IEnumerable<AssociationInfo> Enumerate()
             {
                 yield return new AssociationInfo(
-                    columnName: DataSessaoOperador,
-                    destinationTableType: typeof(SessaoOperadorTableMapping),
-                    destinationColumnName: DataSessaoOperador,
-                    isForeignKey: true
+                    key: DataSessaoOperador,
+                    foreignModel: typeof(SessaoOperadorTableMapping),
+                    foreignKey: DataSessaoOperador,
+                    isMasterDetail: true
                 );
                 yield return new AssociationInfo(
-                    columnName: Dispositivo,
-                    destinationTableType: typeof(SessaoOperadorTableMapping),
-                    destinationColumnName: Dispositivo,
-                    isForeignKey: true
+                    key: Dispositivo,
+                    foreignModel: typeof(SessaoOperadorTableMapping),
+                    foreignKey: Dispositivo,
+                    isMasterDetail: true
                 );
                 yield return new AssociationInfo(
-                    columnName: EventoOcupacao,
-                    destinationTableType: typeof(EventoOcupacaoTableMapping),
-                    destinationColumnName: EventoOcupacao,
-                    isForeignKey: true
+                    key: EventoOcupacao,
+                    foreignModel: typeof(EventoOcupacaoTableMapping),
+                    foreignKey: EventoOcupacao,
+                    isMasterDetail: true
                 );
             }
         }

@@ -70,20 +70,20 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
             yield return new ColumnInfo(Longitude, DbType.Double);
 
             yield return new ColumnInfo(Duracao, DbType.Single);
-            yield return new ColumnInfo(AreaCoberta, DbType.Single, notNull: false);
-            yield return new ColumnInfo(DistanciaPercorrida, DbType.Single, notNull: false);
+            yield return new ColumnInfo(AreaCoberta, DbType.Single, isPrimaryKey: false);
+            yield return new ColumnInfo(DistanciaPercorrida, DbType.Single, isPrimaryKey: false);
 
-            yield return new ColumnInfo(MediaVelocidade, DbType.Single, notNull: false);
-            yield return new ColumnInfo(DesvioPadraoVelocidade, DbType.Single, notNull: false);
+            yield return new ColumnInfo(MediaVelocidade, DbType.Single, isPrimaryKey: false);
+            yield return new ColumnInfo(DesvioPadraoVelocidade, DbType.Single, isPrimaryKey: false);
 
-            yield return new ColumnInfo(MediaRpm, DbType.Single, notNull: false);
-            yield return new ColumnInfo(DesvioPadraoRpm, DbType.Single, notNull: false);
+            yield return new ColumnInfo(MediaRpm, DbType.Single, isPrimaryKey: false);
+            yield return new ColumnInfo(DesvioPadraoRpm, DbType.Single, isPrimaryKey: false);
 
-            yield return new ColumnInfo(MediaTemperaturaMotor, DbType.Single, notNull: false);
-            yield return new ColumnInfo(DesvioPadraoTemperaturaMotor, DbType.Single, notNull: false);
+            yield return new ColumnInfo(MediaTemperaturaMotor, DbType.Single, isPrimaryKey: false);
+            yield return new ColumnInfo(DesvioPadraoTemperaturaMotor, DbType.Single, isPrimaryKey: false);
 
-            yield return new ColumnInfo(MediaPressaoOleo, DbType.Single, notNull: false);
-            yield return new ColumnInfo(DesvioPadraoPressaoOleo, DbType.Single, notNull: false);
+            yield return new ColumnInfo(MediaPressaoOleo, DbType.Single, isPrimaryKey: false);
+            yield return new ColumnInfo(DesvioPadraoPressaoOleo, DbType.Single, isPrimaryKey: false);
             
             yield return new ColumnInfo(Version, DbType.Int32);
         }

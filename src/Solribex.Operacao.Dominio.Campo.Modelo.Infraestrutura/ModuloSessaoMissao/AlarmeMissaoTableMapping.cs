@@ -59,9 +59,9 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         private static IEnumerable<AssociationInfo> AssociationIterator()
         {
-            yield return new AssociationInfo(associationKey: AlarmeMissaoTableMapping.DataSessaoMissao, associatedTable: typeof(SessaoMissaoTableMapping), destinationFieldName: AlarmeMissaoTableMapping.DataSessaoMissao, createForeignKey:true);
-            yield return new AssociationInfo(associationKey: AlarmeMissaoTableMapping.Dispositivo, associatedTable: typeof(SessaoMissaoTableMapping), destinationFieldName: AlarmeMissaoTableMapping.Dispositivo, createForeignKey: true);
-            yield return new AssociationInfo(associationKey: AlarmeMissaoTableMapping.EventoAlarme, associatedTable: typeof(Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento.EventoAlarmeTableMapping), destinationFieldName: AlarmeMissaoTableMapping.EventoAlarme, createForeignKey: true);
+            yield return new AssociationInfo(key: AlarmeMissaoTableMapping.DataSessaoMissao, foreignModel: typeof(SessaoMissaoTableMapping), foreignKey: AlarmeMissaoTableMapping.DataSessaoMissao, isMasterDetail:true);
+            yield return new AssociationInfo(key: AlarmeMissaoTableMapping.Dispositivo, foreignModel: typeof(SessaoMissaoTableMapping), foreignKey: AlarmeMissaoTableMapping.Dispositivo, isMasterDetail: true);
+            yield return new AssociationInfo(key: AlarmeMissaoTableMapping.EventoAlarme, foreignModel: typeof(Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento.EventoAlarmeTableMapping), foreignKey: AlarmeMissaoTableMapping.EventoAlarme, isMasterDetail: true);
         }
     }
 }

@@ -29,37 +29,37 @@ public sealed class AlarmeDispositivoTableMapping :
 
     private static IEnumerable<ColumnInfo> ColumnsIterator()
     {
-        yield return new ColumnInfo(Identidade, DbType.Int64, IsPrimaryKey: true, IsNullable: false);
+        yield return new ColumnInfo(Identidade, DbType.Int64, isPrimaryKey: true, isIndex: false);
 
-        yield return new ColumnInfo(DataSessaoDispositivo, DbType.Int64, IsPrimaryKey: true, IsNullable: false);
-        yield return new ColumnInfo(Dispositivo, DbType.Int32, IsPrimaryKey: true, IsNullable: false);
+        yield return new ColumnInfo(DataSessaoDispositivo, DbType.Int64, isPrimaryKey: true, isIndex: false);
+        yield return new ColumnInfo(Dispositivo, DbType.Int32, isPrimaryKey: true, isIndex: false);
 
-        yield return new ColumnInfo(EventoAlarme, DbType.Int32, IsPrimaryKey: true, IsNullable: false);
+        yield return new ColumnInfo(EventoAlarme, DbType.Int32, isPrimaryKey: true, isIndex: false);
 
-        yield return new ColumnInfo(Latitude, DbType.Double, IsPrimaryKey: false, IsNullable: false);
-        yield return new ColumnInfo(Longitude, DbType.Double, IsPrimaryKey: false, IsNullable: false);
+        yield return new ColumnInfo(Latitude, DbType.Double, isPrimaryKey: false, isIndex: false);
+        yield return new ColumnInfo(Longitude, DbType.Double, isPrimaryKey: false, isIndex: false);
 
-        yield return new ColumnInfo(Valor, DbType.Single, IsPrimaryKey: false, IsNullable: false);
+        yield return new ColumnInfo(Valor, DbType.Single, isPrimaryKey: false, isIndex: false);
     }
 
     private static IEnumerable<AssociationInfo> AssociationIterator()
     {
         yield return new AssociationInfo(
-            localColumnName: DataSessaoDispositivo,
-            foreignTableMapping: typeof(SessaoDispositivoTableMapping),
-            foreignColumnName: DataSessaoDispositivo,
-            isForeignKeyColumn: true);
+            key: DataSessaoDispositivo,
+            foreignModel: typeof(SessaoDispositivoTableMapping),
+            foreignKey: DataSessaoDispositivo,
+            isMasterDetail: true);
 
         yield return new AssociationInfo(
-            localColumnName: Dispositivo,
-            foreignTableMapping: typeof(SessaoDispositivoTableMapping),
-            foreignColumnName: Dispositivo,
-            isForeignKeyColumn: true);
+            key: Dispositivo,
+            foreignModel: typeof(SessaoDispositivoTableMapping),
+            foreignKey: Dispositivo,
+            isMasterDetail: true);
 
         yield return new AssociationInfo(
-            localColumnName: EventoAlarme,
-            foreignTableMapping: typeof(EventoAlarmeTableMapping),
-            foreignColumnName: EventoAlarme,
-            isForeignKeyColumn: true);
+            key: EventoAlarme,
+            foreignModel: typeof(EventoAlarmeTableMapping),
+            foreignKey: EventoAlarme,
+            isMasterDetail: true);
     }
 }

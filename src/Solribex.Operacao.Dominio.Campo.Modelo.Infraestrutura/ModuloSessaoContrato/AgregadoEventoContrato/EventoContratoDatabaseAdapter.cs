@@ -11,7 +11,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 {
     internal sealed class EventoContratoDatabaseAdapter
     : DatabaseAdapter<EventoContrato>, DatabaseToObjectAdapter<EventoContrato>
-    , ObjectToDatabaseAdapter<EventoContrato>
+    , ObjectToDatabaseAdapter<EventoContrato>, ObjectToDatabaseAdapter<IdentidadeEventoContrato>
     {
         public EventoContrato FromDataReader(MappedDbDataReader reader)
         {
@@ -28,12 +28,14 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
                 );
         }
 
-        public IEnumerable<DbParameterDefinition> ToDbParameters(EventoContrato value)
+        public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeEventoContrato value)
         {
-            yield return new("idcontractevent", DateTimeTransform.ToUnixTimeMillisecondsUtc(value.Identidade.DataEvento));
-            yield return new("iddevice", value.Identidade.SessaoContrato.Dispositivo.Valor);
-            yield return new("idcontractsession", DateTimeTransform.ToUnixTimeMillisecondsUtc(value.Identidade.SessaoContrato.DataInicio));
-            yield return new("idevent", value.Identidade.Evento.Valor);
+            yield return new("idcontractevent", DateTimeTransform.ToUnixTimeMillisecondsUtc(value.DataEvento));
+            yield return new("iddevice", value.SessaoContrato.Dispositivo.Valor);
+            yield return new("idcontractsession", DateTimeTransform.ToUnixTimeMillisecondsUtc(value.SessaoContrato.DataInicio));
+            yield return new("idevent", value.Evento.Valor);
         }
+
+        public IEnumerable<DbParameterDefinition> ToDbParameters(EventoContrato value) => ToDbParameters(value.Identidade);
     }
 }

@@ -49,34 +49,34 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
 
         private static IEnumerable<ColumnInfo> ColumnsIterator()
         {
-            yield return new ColumnInfo(Identidade, DbType.Int64, isPrimaryKey: true, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(Dispositivo, DbType.Int32, isPrimaryKey: true, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(Veiculo, DbType.Int32, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(Frota, DbType.Int32, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(FrenteTrabalho, DbType.Int32, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(Turno, DbType.Int32, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DataFinal, DbType.Int64, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(AreaProdutiva, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(AreaPercorrida, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DistanciaProdutiva, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DistanciaPercorrida, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoProdutivo, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoProgramadoVeiculo, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoImprodutivoVeiculo, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoProgramadoOperador, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoImprodutivoOperador, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoProgramadoAtividade, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoImprodutivoAtividade, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(TempoProgramadoEmpresa, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(MediaVelocidade, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DesvioPadraoVelocidade, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(MediaRpm, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DesvioPadraoRpm, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(MediaTemperaturaMotor, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DesvioPadraoTemperaturaMotor, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(MediaPressaoOleo, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(DesvioPadraoPressaoOleo, DbType.Single, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: false, defaultValue: null, size: 0);
-            yield return new ColumnInfo(Version, DbType.Int32, isPrimaryKey: false, isIndexedForDB: false, isUnique: false, isReadOnly: true, defaultValue: null, size: 0);
+            yield return new ColumnInfo(Identidade, DbType.Int64, isPrimaryKey: true, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(Dispositivo, DbType.Int32, isPrimaryKey: true, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(Veiculo, DbType.Int32, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(Frota, DbType.Int32, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(FrenteTrabalho, DbType.Int32, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(Turno, DbType.Int32, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DataFinal, DbType.Int64, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(AreaProdutiva, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(AreaPercorrida, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DistanciaProdutiva, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DistanciaPercorrida, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoProdutivo, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoProgramadoVeiculo, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoImprodutivoVeiculo, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoProgramadoOperador, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoImprodutivoOperador, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoProgramadoAtividade, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoImprodutivoAtividade, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(TempoProgramadoEmpresa, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(MediaVelocidade, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DesvioPadraoVelocidade, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(MediaRpm, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DesvioPadraoRpm, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(MediaTemperaturaMotor, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DesvioPadraoTemperaturaMotor, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(MediaPressaoOleo, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(DesvioPadraoPressaoOleo, DbType.Single, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: false, defaultValue: null, maximumLength: 0);
+            yield return new ColumnInfo(Version, DbType.Int32, isPrimaryKey: false, isIndex: false, isForeignKey: false, isAutoGenerated: true, defaultValue: null, maximumLength: 0);
         }
 
         private static IEnumerable<AssociationInfo> AssociationIterator()

@@ -22,6 +22,8 @@ using Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoContrato
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoSensorOcupacaoContrato;
 using Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoContrato.AgregadoSensorResumoOcupacaoContrato;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoResumoSensorOcupacaoContrato;
+using Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoContrato.AgregadoEventoContrato;
+using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoEventoContrato;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.DependencyInversion.Builders
 {
@@ -121,6 +123,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.DependencyInvers
             yield return CreateSingleton<ResumoSensorOcupacaoContratoDatabaseAdapter>();
             
             yield return CreateSingleton<DatabaseRepositorioResumoSensorOcupacaoContrato>();
+
+            yield return CreateSingleton<ModelTableMappingProvider<EventoContrato, EventoContratoTableMapping>>();
+
+            yield return CreateSingleton<EventoContratoDatabaseAdapter>();
+
+            yield return CreateSingleton<DatabaseRepositorioEventoContrato>();
             
             
         }

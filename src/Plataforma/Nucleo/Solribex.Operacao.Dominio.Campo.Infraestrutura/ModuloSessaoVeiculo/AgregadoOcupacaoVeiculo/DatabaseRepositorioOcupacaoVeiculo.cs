@@ -11,7 +11,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
     using Campo.Modelo.ModuloSessaoVeiculo.AgregadoOcupacaoVeiculo;
     using System.Threading;
     using System.Threading.Tasks;
-    using Strings = Properties.Resources.ModulosApp.ModuloSessaoVeiculoStrings;
+    using Strings = Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.Strings;
     using static Domain.Infrastructure.Database.WorkContextExtensions;
     using static Infrastructure.Database.RepositoryServicing.RepositoryQueryExtensions;
 

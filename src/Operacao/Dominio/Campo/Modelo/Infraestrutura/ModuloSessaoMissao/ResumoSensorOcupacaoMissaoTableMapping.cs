@@ -97,17 +97,17 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         /// </returns>
         private static IEnumerable<ColumnInfo> ColumnsIterator()
         {
-            yield return new ColumnInfo(DataSessaoReceitaMissao            , System.Data.DbType.Int64, isPrimaryKey: true, hasIndex:true);
-            yield return new ColumnInfo(Dispositivo            , System.Data.DbType.Int32, isPrimaryKey: true, hasIndex:true);
-            yield return new ColumnInfo(Receita            , System.Data.DbType.Int32, isPrimaryKey: true, hasIndex:true);
-            yield return new ColumnInfo(EventoOcupacao            , System.Data.DbType.Int32, isPrimaryKey: true, hasIndex:true);
-            yield return new ColumnInfo(EventoSensor            , System.Data.DbType.Int32, isPrimaryKey: true, hasIndex:true);
-            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, hasIndex:true);
+            yield return new ColumnInfo(DataSessaoReceitaMissao            , System.Data.DbType.Int64, isPrimaryKey: true, isIndex:true);
+            yield return new ColumnInfo(Dispositivo            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
+            yield return new ColumnInfo(Receita            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
+            yield return new ColumnInfo(EventoOcupacao            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
+            yield return new ColumnInfo(EventoSensor            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
+            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, isPrimaryKey:true);
             yield return new ColumnInfo(AreaCoberta            , System.Data.DbType.Single);
             yield return new ColumnInfo(DistanciaPercorrida            , System.Data.DbType.Single);
             yield return new ColumnInfo(MediaValor            , System.Data.DbType.Double);
             yield return new ColumnInfo(DesvioPadraoValor            , System.Data.DbType.Double);
-            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, hasIndex:true);
+            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, isPrimaryKey:true);
         }
 
 
@@ -119,11 +119,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         /// </returns>
         private static IEnumerable<AssociationInfo> AssociationIterator()
         {
-            yield return new AssociationInfo(DataSessaoReceitaMissao             ,typeof(SessaoReceitaMissaoTableMapping)            , DataSessaoReceitaMissao, isntEnforcedRelationship:true);
-            yield return new AssociationInfo(Dispositivo             ,typeof(SessaoReceitaMissaoTableMapping)            , Dispositivo, isntEnforcedRelationship:true);
-            yield return new AssociationInfo(Receita             ,typeof(SessaoReceitaMissaoTableMapping)            , Receita, isntEnforcedRelationship:true);
-            yield return new AssociationInfo(EventoOcupacao             ,typeof(EventoOcupacaoTableMapping)            , EventoOcupacao, isntEnforcedRelationship:true);
-            yield return new AssociationInfo(EventoSensor             ,typeof(EventoSensorTableMapping)            , EventoSensor, isntEnforcedRelationship:true);
+            yield return new AssociationInfo(DataSessaoReceitaMissao             ,typeof(SessaoReceitaMissaoTableMapping)            , DataSessaoReceitaMissao, isMasterDetail:true);
+            yield return new AssociationInfo(Dispositivo             ,typeof(SessaoReceitaMissaoTableMapping)            , Dispositivo, isMasterDetail:true);
+            yield return new AssociationInfo(Receita             ,typeof(SessaoReceitaMissaoTableMapping)            , Receita, isMasterDetail:true);
+            yield return new AssociationInfo(EventoOcupacao             ,typeof(EventoOcupacaoTableMapping)            , EventoOcupacao, isMasterDetail:true);
+            yield return new AssociationInfo(EventoSensor             ,typeof(EventoSensorTableMapping)            , EventoSensor, isMasterDetail:true);
         }
 
 

@@ -66,11 +66,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         private static IEnumerable<AssociationInfo> AssociationIterator()
         {
-            yield return new AssociationInfo(DataOcupacaoSessaoReceitaMissao, typeof(OcupacaoMissaoTableMapping), DataOcupacaoSessaoReceitaMissao, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(DataSessaoReceitaMissao, typeof(OcupacaoMissaoTableMapping), DataSessaoReceitaMissao, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(Dispositivo, typeof(OcupacaoMissaoTableMapping), Dispositivo, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(Receita, typeof(OcupacaoMissaoTableMapping), Receita, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(EventoOcupacao, typeof(OcupacaoMissaoTableMapping), EventoOcupacao, isIdentifyingRelationship: true);
+            yield return new AssociationInfo(DataOcupacaoSessaoReceitaMissao, typeof(OcupacaoMissaoTableMapping), DataOcupacaoSessaoReceitaMissao, isMasterDetail: true);
+            yield return new AssociationInfo(DataSessaoReceitaMissao, typeof(OcupacaoMissaoTableMapping), DataSessaoReceitaMissao, isMasterDetail: true);
+            yield return new AssociationInfo(Dispositivo, typeof(OcupacaoMissaoTableMapping), Dispositivo, isMasterDetail: true);
+            yield return new AssociationInfo(Receita, typeof(OcupacaoMissaoTableMapping), Receita, isMasterDetail: true);
+            yield return new AssociationInfo(EventoOcupacao, typeof(OcupacaoMissaoTableMapping), EventoOcupacao, isMasterDetail: true);
         }
     }
 }

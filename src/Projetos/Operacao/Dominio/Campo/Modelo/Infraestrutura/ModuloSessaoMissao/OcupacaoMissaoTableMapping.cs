@@ -82,10 +82,10 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         private static IEnumerable<AssociationInfo> AssociationIterator()
         {
-            yield return new AssociationInfo(DataSessaoReceitaMissao, typeof(ResumoOcupacaoMissaoTableMapping), DataSessaoReceitaMissao, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(Dispositivo, typeof(ResumoOcupacaoMissaoTableMapping), Dispositivo, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(Receita, typeof(ResumoOcupacaoMissaoTableMapping), Receita, isIdentifyingRelationship: true);
-            yield return new AssociationInfo(EventoOcupacao, typeof(ResumoOcupacaoMissaoTableMapping), EventoOcupacao, isIdentifyingRelationship: true);
+            yield return new AssociationInfo(DataSessaoReceitaMissao, typeof(ResumoOcupacaoMissaoTableMapping), DataSessaoReceitaMissao, isMasterDetail: true);
+            yield return new AssociationInfo(Dispositivo, typeof(ResumoOcupacaoMissaoTableMapping), Dispositivo, isMasterDetail: true);
+            yield return new AssociationInfo(Receita, typeof(ResumoOcupacaoMissaoTableMapping), Receita, isMasterDetail: true);
+            yield return new AssociationInfo(EventoOcupacao, typeof(ResumoOcupacaoMissaoTableMapping), EventoOcupacao, isMasterDetail: true);
         }
 
         private static TableMappingColumnGroups ColumnGroupsIterator()

@@ -1,0 +1,73 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Solribex.Domain.Model;
+using Solribex.Mathematics.Model.Dimensions.Area;
+using Solribex.Mathematics.Model.Dimensions.Length;
+using Solribex.Mathematics.Model.Dimensions.Pressure;
+using Solribex.Mathematics.Model.Dimensions.Speed;
+using Solribex.Mathematics.Model.Dimensions.Temperature;
+using Solribex.Mathematics.Model.Dimensions.Time;
+using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
+
+namespace Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoResumoOcupacaoVeiculo
+{
+    public class ResumoOcupacaoVeiculo
+    {
+        public ResumoOcupacaoVeiculo(
+            IdentidadeResumoOcupacaoVeiculo identidade,
+            int quantidadeOcorrencia,
+            Second duracao,
+            Hectare? areaCoberta,
+            Kilometre? distanciaPercorrida,
+            KilometrePerHour? mediaVelocidade,
+            KilometrePerHour? desvioPadraoVelocidade,
+            float? mediaRpm,
+            float? desvioPadraoRpm,
+            Celsius? mediaTemperaturaMotor,
+            Celsius? desvioPadraoTemperaturaMotor,
+            Bar? mediaPressaoOleo,
+            Bar? desvioPadraoPressaoOleo)
+        {
+            Identidade = identidade;
+            QuantidadeOcorrencias = quantidadeOcorrencia;
+            Duracao = duracao;
+            AreaCoberta = areaCoberta;
+            DistanciaPercorrida = distanciaPercorrida;
+            MediaVelocidade = mediaVelocidade;
+            DesvioPadraoVelocidade = desvioPadraoVelocidade;
+            MediaRpm = mediaRpm;
+            DesvioPadraoRpm = desvioPadraoRpm;
+            MediaTemperaturaMotor = mediaTemperaturaMotor;
+            DesvioPadraoTemperaturaMotor = desvioPadraoTemperaturaMotor;
+            MediaPressaoOleo = mediaPressaoOleo;
+            DesvioPadraoPressaoOleo = desvioPadraoPressaoOleo;
+        }
+
+        public IdentidadeResumoOcupacaoVeiculo Identidade { get; }
+        public int QuantidadeOcorrencias { get; }
+        public Second Duracao { get; }
+        public Hectare? AreaCoberta { get; }
+        public Kilometre? DistanciaPercorrida { get; }
+        public KilometrePerHour? MediaVelocidade { get; }
+        public KilometrePerHour? DesvioPadraoVelocidade { get; }
+        public float? MediaRpm { get; }
+        public float? DesvioPadraoRpm { get; }
+        public Celsius? MediaTemperaturaMotor { get; }
+        public Celsius? DesvioPadraoTemperaturaMotor { get; }
+        public Bar? MediaPressaoOleo { get; }
+        public Bar? DesvioPadraoPressaoOleo { get; }
+    }
+
+    public interface RepositorioLeituraResumoOcupacaoVeiculo
+    {
+        Task<ResumoOcupacaoVeiculo> Restaurar(IdentidadeResumoOcupacaoVeiculo identidade, CancellationToken cancellationToken = default);
+        Task<bool> Existe(IdentidadeResumoOcupacaoVeiculo identidade, CancellationToken cancellationToken = default);
+    }
+
+    public interface RepositorioResumoOcupacaoVeiculo : RepositorioLeituraResumoOcupacaoVeiculo
+    {
+        Task Adicionar(ResumoOcupacaoVeiculo ocupacaoVeiculo, WorkContext context = null);
+        Task Remover(ResumoOcupacaoVeiculo ocupacaoVeiculo, WorkContext context = null);
+        Task Salvar(ResumoOcupacaoVeiculo ocupacaoVeiculo, WorkContext context = null);
+    }
+}
