@@ -3,7 +3,6 @@ using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
-using Solribex.Infrastructure.Database.RepositoryServicing.Queries;
 
 using Solribex.Dominio.Infraestrutura.BancoDados;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSessaoReceitaMissao;

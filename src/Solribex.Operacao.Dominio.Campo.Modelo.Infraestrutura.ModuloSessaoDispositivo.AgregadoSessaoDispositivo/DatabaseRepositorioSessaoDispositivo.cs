@@ -4,7 +4,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoSessaoDispositivo;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoSessaoDispositivo.Metadados;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo;
 using Solribex.Validation;
 

@@ -53,6 +53,10 @@ namespace Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento
     {
     }
 
+    public sealed class EventoManutencaoTableMapping
+    {
+    }
+
     public sealed class EventoOcupacaoTableMapping
     {
     }

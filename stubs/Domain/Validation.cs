@@ -5,10 +5,10 @@ namespace Solribex.Validation
 {
     public static class Requires
     {
-        public static void NotNull(object value, string parameterName)
+        public static void NotNull(object value, string name = null)
         {
             if (value == null)
-                throw new ArgumentNullException(parameterName);
+                throw new ArgumentNullException(name);
         }
     }
 

@@ -62,15 +62,15 @@ namespace Solribex.Infrastructure.Database.DataMapping
 
     public class IndexedTableMapping
     {
-        public IndexedTableMapping(string tableName, IEnumerable<ColumnInfo> columnBuilder, IEnumerable<AssociationInfo> associationBuilder, TableMappingColumnGroups columnGroupsBuilder = null, AssociationInfo defaultColumnAssociation = null)
+        public IndexedTableMapping(string tableName, IEnumerable<ColumnInfo> columnBuilder, IEnumerable<AssociationInfo> associationBuilder, TableMappingColumnGroups columnGroupsBuilder = null, Type defaultColumnAssociation = null)
         {
-            TableName = tableName;
+            Table = tableName;
             Columns = columnBuilder.ToList();
             Associations = associationBuilder?.ToList() ?? new List<AssociationInfo>();
             ColumnGroups = columnGroupsBuilder ?? new TableMappingColumnGroups();
         }
 
-        public string TableName { get; }
+        public string Table { get; }
         public IReadOnlyList<ColumnInfo> Columns { get; }
         public IReadOnlyList<AssociationInfo> Associations { get; }
         public TableMappingColumnGroups ColumnGroups { get; }

@@ -45,17 +45,6 @@ namespace Solribex.Infrastructure.Database.DataTransfer
         public IndexedTableMapping Mapping { get; } = new TMapping();
     }
 
-    public static class DateTimeTransform
-    {
-        public static long ToUnixTimeMillisecondsUtc(this DateTime value)
-        {
-            var utc = value.Kind == DateTimeKind.Local ? value.ToUniversalTime() : DateTime.SpecifyKind(value, DateTimeKind.Utc);
-            return new DateTimeOffset(utc).ToUnixTimeMilliseconds();
-        }
-
-        internal static DateTime FromUnixTimeMillisecondsUtc(long value) => DateTimeOffset.FromUnixTimeMilliseconds(value).UtcDateTime;
-    }
-
     public sealed class MappedDbDataReader
     {
         private readonly DbDataReader reader;

@@ -7,8 +7,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
    using Solribex.Infrastructure.Database.DataMapping;
    using Solribex.Dominio.Infraestrutura.BancoDados;
    using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
-   using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEquipamento;
-   using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloInsumo;
 
    public sealed class SensorApontamentoProdutoContratoTableMapping
       : IndexedTableMapping

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Solribex.Infrastructure.DependencyInversion;
 using Solribex.Infrastructure.Database.DataTransfer;
-using Solribex.Infrastructure.Database.Model;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.DependencyInversion.Builders
 {

@@ -5,7 +5,6 @@ using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;
 using Solribex.Mathematics.Model.Geographic;
-using Solribex.Dominio.Infraestrutura.BancoDados.Adaptacao;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSensorOcupacaoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;

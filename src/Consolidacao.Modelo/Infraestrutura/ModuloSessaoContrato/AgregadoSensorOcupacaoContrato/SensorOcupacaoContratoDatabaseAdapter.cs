@@ -6,8 +6,6 @@ using Solribex.Domain.Infrastructure.Database;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;
 using Solribex.Mathematics.Model.Geographic;
 using Solribex.Infrastructure.Database.DataTransfer;
-using Solribex.Infrastructure.Database.DataTransfer.DbTypes.Numeric;
-using Solribex.Infrastructure.Database.DataTransfer.DbTypes.Temporal;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoContrato.AgregadoSensorOcupacaoContrato
 {

@@ -17,7 +17,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
                 identidade: new IdentidadeApontamentoProdutoMissao(
                     dataMissao: reader.GetDateTimeFromUnixTime("idmissionproductutilization"),
                     ocupacaoMissao: new IdentidadeOcupacaoMissao(
-                        dataMissao: reader.GetDateTimeFromUnixTime("idmissionoccupation"),
+                        data: reader.GetDateTimeFromUnixTime("idmissionoccupation"),
                         resumoOcupacao: new IdentidadeResumoOcupacaoMissao(
                             evento: new Capacidade.Dominio.Estrutura.Modelo.ModuloEvento.IdentidadeEventoOcupacao(reader.GetInt32("idocupationevent")),
                             sessaoReceitaMissao: new IdentidadeSessaoReceitaMissao(
@@ -26,8 +26,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
                                     dispositivo: new Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo.IdentidadeDispositivo(reader.GetInt32("iddevice"))),
                                 receita: new Capacidade.Dominio.Estrutura.Modelo.ModuloProduto.IdentidadeReceita(reader.GetInt32("idrecipe")))))),
                 posicao: new Mathematics.Model.Geographic.Position2D(
-                    latitude: new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(arcdegree: reader.GetDouble("latitude")),
-                    longitude: new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(arcdegree: reader.GetDouble("longitude"))),
+                    latitude: new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(value: reader.GetDouble("latitude")),
+                    longitude: new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(value: reader.GetDouble("longitude"))),
                 doseTeorica: new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(quantidadeProduto: reader.GetFloat("teorichal_dosage")),
                 doseReal: new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(quantidadeProduto: reader.GetFloat("real_dosage")),
                 erroDose: new Capacidade.Dominio.Estrutura.Modelo.Porcentagem(porcentagem: reader.GetFloat("dosage_error")),

@@ -12,7 +12,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoApontamentoProdutoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 using Solribex.Validation;
-using static Solribex.Commons.ThreadingExtensions;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao.AgregadoApontamentoProdutoMissao
 {

@@ -40,7 +40,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
             return new ResumoOcupacaoDispositivoSnapshot(
                 identidade: identidade,
-                quantidadeOcorrencias: quantidade,
+                quantidadeOcorrencia: quantidade,
                 duracao: duracao,
                 areaCoberta: areaCobertaValue,
                 distanciaPercorrida: distanciaPercorridaValue,

@@ -57,7 +57,6 @@ public sealed class ApontamentoProdutoContratoTableMapping
       TableName
       , ColumnsIterator()
       , AssociationIterator()
-      , (Type)null
     )
   {
   }

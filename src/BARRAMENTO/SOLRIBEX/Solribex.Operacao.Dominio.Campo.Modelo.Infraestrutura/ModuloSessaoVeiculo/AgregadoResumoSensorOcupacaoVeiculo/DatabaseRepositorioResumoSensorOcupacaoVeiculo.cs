@@ -13,7 +13,6 @@ using Solribex.Validation;
 
 using _DomainExtensions = Solribex.Domain.Infrastructure.Database.WorkContextExtensions;
 using _RepositoryQueryExtensions = Solribex.Infrastructure.Database.RepositoryServicing.RepositoryQueryExtensions ;
-using _ThreadingExtensions = Solribex.Dominio.Infraestrutura.BancoDados.ThreadingExtensions;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeiculo.AgregadoResumoSensorOcupacaoVeiculo;
 

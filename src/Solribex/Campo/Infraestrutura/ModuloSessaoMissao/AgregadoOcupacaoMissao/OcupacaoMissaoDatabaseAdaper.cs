@@ -45,7 +45,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
                     (
                         sessaoMissao: new IdentidadeSessaoMissao
                         (
-                            data: reader.GetDateTimeFromUnixTime("idmissionsession"),
+                            dataInicio: reader.GetDateTimeFromUnixTime("idmissionsession"),
                             dispositivo: new IdentidadeDispositivo(reader.GetInt32("iddevice"))
                         ),
                         receita: new IdentidadeReceita(reader.GetInt32("idrecipe"))
@@ -89,25 +89,25 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         {
             yield return new DbParameterDefinition
             (
-              parameterName: "idmissionoccupation",
+              name: "idmissionoccupation",
               value: DateTimeTransform.ToUnixTimeMillisecondsUtc(value.Data)
             );
 
             yield return new DbParameterDefinition
             (
-                parameterName: "iddevice",
+                name: "iddevice",
                 value: value.ResumoOcupacao.SessaoReceitaMissao.SessaoMissao.Dispositivo.Valor
             );
 
             yield return new DbParameterDefinition
             (
-                parameterName: "idmissionsession",
+                name: "idmissionsession",
                 value: DateTimeTransform.ToUnixTimeMillisecondsUtc(value.ResumoOcupacao.SessaoReceitaMissao.SessaoMissao.DataInicio)
             );
 
             yield return new DbParameterDefinition
             (
-                parameterName: "idocupationevent",
+                name: "idocupationevent",
                 value: value.ResumoOcupacao.Evento.Valor
             );
         }

@@ -3,7 +3,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
     using System.Threading.Tasks;
     using Solribex.Dominio.Infraestrutura.BancoDados;
     using Solribex.Domain.Model;
-    using Solribex.Domain.Model.Repositories;
     using Solribex.Infrastructure.Database.DataAccess;
     using Solribex.Domain.Infrastructure.Database;
     using Solribex.Domain.Infrastructure.Database.RepositoryServicing;

@@ -1,6 +1,5 @@
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Domain.Infrastructure.Database;
-using Solribex.Domain.Infrastructure.Database.DataTransfer;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoSensorOcupacaoVeiculo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 using System.Collections.Generic;

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using Solribex.Capacidade.Dominio.Campo.Modelo.ModuloVeiculo;
+using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
-using Solribex.Infrastructure.Database.Extensions;
 using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Mathematics.Model.Dimensions.Speed;
