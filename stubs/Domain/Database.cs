@@ -115,10 +115,10 @@ namespace Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories
             var parameters = adapter.ToDbParameters(snapshot).ToList();
             var key = parameters.Where(p => Sql.IsKey(mapping, p)).ToList();
             var values = parameters.Except(key).ToList();
-            var text = Statement(Sql.Name(mapping.Table), Sql.Name(version), values) + " WHERE " + Sql.Where(key) + " AND " + Sql.Name(version) + " = @" + version;
+            var text = Statement(Sql.Name(mapping.TableName), Sql.Name(version), values) + " WHERE " + Sql.Where(key) + " AND " + Sql.Name(version) + " = @" + version;
             var all = values.Concat(key).Append(new DbParameterDefinition(version, ((OptimisticallyLocked)snapshot).Version.Value));
             if (await Sql.Execute(context, text, all).ConfigureAwait(false) == 0)
-                throw new DBConcurrencyException("The row of " + mapping.Table + " was changed or removed since it was restored.");
+                throw new DBConcurrencyException("The row of " + mapping.TableName + " was changed or removed since it was restored.");
         });
     }
 

@@ -64,13 +64,13 @@ namespace Solribex.Infrastructure.Database.DataMapping
     {
         public IndexedTableMapping(string tableName, IEnumerable<ColumnInfo> columnBuilder, IEnumerable<AssociationInfo> associationBuilder, TableMappingColumnGroups columnGroupsBuilder = null, Type defaultColumnAssociation = null)
         {
-            Table = tableName;
+            TableName = tableName;
             Columns = columnBuilder.ToList();
             Associations = associationBuilder?.ToList() ?? new List<AssociationInfo>();
             ColumnGroups = columnGroupsBuilder ?? new TableMappingColumnGroups();
         }
 
-        public string Table { get; }
+        public string TableName { get; }
         public IReadOnlyList<ColumnInfo> Columns { get; }
         public IReadOnlyList<AssociationInfo> Associations { get; }
         public TableMappingColumnGroups ColumnGroups { get; }

@@ -76,7 +76,7 @@ namespace Solribex.Infrastructure.Database.RepositoryServicing
             var keys = mapping.Columns.Where(c => c.IsPrimaryKey).Select(c => Name(c.Name)).ToList();
             if (keys.Count > 0)
                 columns.Add("PRIMARY KEY (" + string.Join(", ", keys) + ")");
-            return "CREATE TABLE IF NOT EXISTS " + Name(mapping.Table) + " (" + string.Join(", ", columns) + ")";
+            return "CREATE TABLE IF NOT EXISTS " + Name(mapping.TableName) + " (" + string.Join(", ", columns) + ")";
         }
 
         public static SqliteCommand Command(SqliteConnection connection, SqliteTransaction transaction, string text, IEnumerable<DbParameterDefinition> parameters)
@@ -111,13 +111,13 @@ namespace Solribex.Infrastructure.Database.RepositoryServicing
         }
 
         public static string Insert(IndexedTableMapping mapping, IReadOnlyList<DbParameterDefinition> parameters)
-            => "INSERT INTO " + Name(mapping.Table) + " (" + string.Join(", ", parameters.Select(p => Name(p.Name))) + ") VALUES (" + string.Join(", ", parameters.Select(p => "@" + p.Name)) + ")";
+            => "INSERT INTO " + Name(mapping.TableName) + " (" + string.Join(", ", parameters.Select(p => Name(p.Name))) + ") VALUES (" + string.Join(", ", parameters.Select(p => "@" + p.Name)) + ")";
 
-        public static string Select(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "SELECT * FROM " + Name(mapping.Table) + " WHERE " + Where(key);
+        public static string Select(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "SELECT * FROM " + Name(mapping.TableName) + " WHERE " + Where(key);
 
-        public static string Exists(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "SELECT 1 FROM " + Name(mapping.Table) + " WHERE " + Where(key) + " LIMIT 1";
+        public static string Exists(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "SELECT 1 FROM " + Name(mapping.TableName) + " WHERE " + Where(key) + " LIMIT 1";
 
-        public static string Delete(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "DELETE FROM " + Name(mapping.Table) + " WHERE " + Where(key);
+        public static string Delete(IndexedTableMapping mapping, IEnumerable<DbParameterDefinition> key) => "DELETE FROM " + Name(mapping.TableName) + " WHERE " + Where(key);
     }
 }
 
