@@ -18,11 +18,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.Tests
     /// <summary>The library as a caller composes it: the container on a temporary SQLite file, every table created.</summary>
     public sealed class Campo : IDisposable
     {
-        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+        public string Arquivo { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
 
         public Campo()
         {
-            Provider = new ImmutableContainerBuilder(new ContainerBuilder[] { new DatabaseContainerBuilder("Data Source=" + path), new GicCampoDatabaseContainerBuilder() }).Build();
+            Provider = new ImmutableContainerBuilder(new ContainerBuilder[] { new DatabaseContainerBuilder("Data Source=" + Arquivo), new GicCampoDatabaseContainerBuilder() }).Build();
             foreach (var repositorio in Provider.GetServices<RepositorioBancoDados>())
                 repositorio.CriarTabela().GetAwaiter().GetResult();
         }
@@ -34,7 +34,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.Tests
         public void Dispose()
         {
             SqliteConnection.ClearAllPools();
-            File.Delete(path);
+            File.Delete(Arquivo);
         }
 
         /// <summary>

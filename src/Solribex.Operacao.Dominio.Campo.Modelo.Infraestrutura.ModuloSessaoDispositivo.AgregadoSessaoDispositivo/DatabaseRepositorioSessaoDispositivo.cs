@@ -1,10 +1,8 @@
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;
-using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoSessaoDispositivo;
-using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo;
 using Solribex.Validation;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo.AgregadoSessaoDispositivo

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Solribex.Capacidade.Dominio.Campo.Modelo;
 using Solribex.Infrastructure.Database.DataMapping;
-using Solribex.Mathematics.Model;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOperador
 {

@@ -5,7 +5,6 @@ using Solribex.Infrastructure.Database.DataMapping;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo
 {
-    using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
 
     public sealed class OcupacaoDispositivoTableMapping : IndexedTableMapping
     {

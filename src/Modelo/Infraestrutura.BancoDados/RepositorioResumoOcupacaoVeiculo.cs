@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoResumoOcupacaoVeiculo;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Solribex.Infrastructure.Database.DataMapping;
-using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeiculo
 {

@@ -5,7 +5,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
    using System.Collections.Generic;
 
    using Solribex.Infrastructure.Database.DataMapping;
-   using Solribex.Dominio.Infraestrutura.BancoDados;
    using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
 
    public sealed class SensorApontamentoProdutoContratoTableMapping

@@ -4,7 +4,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
    using System.Data;
    using System.Collections.Generic;
 
-   using Solribex.Dominio.Infraestrutura.BancoDados;
    using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
    using Solribex.Infrastructure.Database.DataMapping;
 

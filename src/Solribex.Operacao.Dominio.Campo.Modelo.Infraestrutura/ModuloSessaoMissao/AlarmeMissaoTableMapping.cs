@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataMapping;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao;
 
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Solribex.Infrastructure.Database.DataTransfer;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoSessaoReceitaContrato;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoContrato;
 using Solribex.Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Mathematics.Model.Dimensions.Speed;
-using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloContrato;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloProduto;
 

@@ -4,7 +4,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;

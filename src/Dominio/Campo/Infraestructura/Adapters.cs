@@ -7,7 +7,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
     using Solribex.Domain.Infrastructure.Database;
     using Solribex.Domain.Model;
     using Solribex.Infrastructure.Database.DataTransfer;
-    using Solribex.Mathematics.Model;
     using Solribex.Mathematics.Model.Dimensions.Area;
     using Solribex.Mathematics.Model.Dimensions.Length;
     using Solribex.Mathematics.Model.Dimensions.Speed;

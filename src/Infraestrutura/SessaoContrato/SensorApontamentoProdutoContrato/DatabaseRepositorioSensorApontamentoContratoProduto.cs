@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoSensorApontamentoProdutoContrato;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoContrato;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;

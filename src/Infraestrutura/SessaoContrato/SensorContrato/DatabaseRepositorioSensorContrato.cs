@@ -6,7 +6,6 @@ using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoSensor
 
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoContrato;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.DataTransfer;

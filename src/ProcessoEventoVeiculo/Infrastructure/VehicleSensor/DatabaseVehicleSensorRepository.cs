@@ -1,13 +1,10 @@
 using System.Threading.Tasks;
 
-using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoSensorVeiculo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 using Solribex.Domain.Model;
 using Solribex.Validation;

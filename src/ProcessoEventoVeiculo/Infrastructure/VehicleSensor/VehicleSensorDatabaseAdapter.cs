@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Geographic;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoSensorVeiculo;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;

@@ -3,16 +3,13 @@ using Solribex.Domain.Model;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoOperador.AgregadoResumoOcupacaoOperador;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoOperador;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
-using Solribex.Mathematics.Model.Dimensions.Area;
 using System.Threading;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Validation;
-using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEmpresa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPessoa;
 

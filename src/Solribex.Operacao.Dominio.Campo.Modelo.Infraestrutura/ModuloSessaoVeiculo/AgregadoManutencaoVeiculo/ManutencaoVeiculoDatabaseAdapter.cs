@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;
 using Solribex.Mathematics.Model.Geographic;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoManutencaoVeiculo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 
 

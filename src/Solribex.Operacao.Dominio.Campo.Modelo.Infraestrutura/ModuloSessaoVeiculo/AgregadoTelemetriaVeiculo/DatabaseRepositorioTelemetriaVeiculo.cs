@@ -1,4 +1,3 @@
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Dominio.Infraestrutura.BancoDados;
 using Solribex.Infrastructure.Database.DataAccess;

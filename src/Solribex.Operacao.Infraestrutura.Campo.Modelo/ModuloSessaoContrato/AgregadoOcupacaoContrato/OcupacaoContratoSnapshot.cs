@@ -1,4 +1,3 @@
-using Solribex.Capacidade.Dominio.Campo.Modelo.ModuloProduto;
 using Solribex.Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Model;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoContrato.AgregadoSensorOcupacaoContrato;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoContrato;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;

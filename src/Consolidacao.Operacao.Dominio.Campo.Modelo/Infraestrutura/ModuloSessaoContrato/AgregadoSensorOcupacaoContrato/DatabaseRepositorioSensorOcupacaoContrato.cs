@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Model;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using Solribex.Capacidade.Dominio.Campo.Modelo.Infrastructure.ModuloEvento;
 using Solribex.Infrastructure.Database.DataMapping;
-using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoContrato;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoContrato

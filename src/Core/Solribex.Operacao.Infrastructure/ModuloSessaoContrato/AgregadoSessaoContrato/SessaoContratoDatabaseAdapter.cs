@@ -7,7 +7,6 @@ using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEmpresa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPessoa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPlanejamento;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
-using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Domain.Infrastructure.Database;
 using Solribex.Mathematics.Model.Dimensions.Area;

@@ -8,7 +8,6 @@ using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Validation;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
 

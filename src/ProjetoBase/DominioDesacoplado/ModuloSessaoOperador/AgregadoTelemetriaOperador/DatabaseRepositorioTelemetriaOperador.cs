@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.DataAccess;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEvento;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Infrastructure.Database.DataTransfer;
-using Solribex.Mathematics;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;
 using Solribex.Mathematics.Model.Dimensions.Speed;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoApontamentoProdutoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;

@@ -8,7 +8,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoTelemetriaDispositivo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo;
 using Solribex.Validation;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo.AgregadoTelemetriaDispositivo

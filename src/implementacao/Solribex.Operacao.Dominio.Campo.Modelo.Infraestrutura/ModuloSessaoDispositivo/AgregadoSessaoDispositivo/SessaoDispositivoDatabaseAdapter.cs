@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Domain.Infrastructure.Database;
-using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;

@@ -8,7 +8,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoAlarmeDispositivo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo;
-using static Solribex.Domain.Infrastructure.Database.WorkContextExtensions;
 using static Solribex.Infrastructure.Database.RepositoryServicing.RepositoryQueryExtensions;
 using static Solribex.Validation.Requires;
 

@@ -1,11 +1,9 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Model;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;

@@ -10,7 +10,6 @@ using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Mathematics.Model.Dimensions.Speed;
 using Solribex.Mathematics.Model.Dimensions.Time;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSessaoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao.AgregadoSessaoMissao

@@ -6,7 +6,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSensorApontamentoProdutoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Dominio.Infraestrutura.BancoDados;
 using Solribex.Validation;

@@ -4,7 +4,6 @@ using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Dimensions.PlaneAngle;
 using Solribex.Mathematics.Model.Geographic;
-using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSensorMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 using SensorMissao = Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSensorMissao.SensorMissao;
 

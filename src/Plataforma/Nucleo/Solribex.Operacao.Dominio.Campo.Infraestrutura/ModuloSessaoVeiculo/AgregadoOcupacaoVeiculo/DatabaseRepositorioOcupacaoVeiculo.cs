@@ -12,7 +12,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
     using System.Threading;
     using System.Threading.Tasks;
     using Strings = Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.Strings;
-    using static Domain.Infrastructure.Database.WorkContextExtensions;
     using static Infrastructure.Database.RepositoryServicing.RepositoryQueryExtensions;
 
     internal sealed class DatabaseRepositorioOcupacaoVeiculo

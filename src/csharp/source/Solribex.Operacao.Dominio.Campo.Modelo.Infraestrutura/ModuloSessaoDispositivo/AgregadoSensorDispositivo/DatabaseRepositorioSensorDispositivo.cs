@@ -4,7 +4,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
     using Solribex.Dominio.Infraestrutura.BancoDados;
     using Solribex.Domain.Model;
     using Solribex.Infrastructure.Database.DataAccess;
-    using Solribex.Domain.Infrastructure.Database;
     using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
     using Solribex.Infrastructure.Database.RepositoryServicing;
     using Solribex.Infrastructure.Database.RepositoryServicing.Factories;

@@ -2,7 +2,6 @@ using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Dominio.Infraestrutura.BancoDados;
-using Solribex.Domain.Infrastructure.Database;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Model;

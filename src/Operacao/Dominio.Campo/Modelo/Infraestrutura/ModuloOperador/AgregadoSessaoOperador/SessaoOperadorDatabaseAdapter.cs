@@ -4,7 +4,6 @@ using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEmpresa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPessoa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Domain.Infrastructure.Database;
-using Solribex.Infrastructure.Database;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;

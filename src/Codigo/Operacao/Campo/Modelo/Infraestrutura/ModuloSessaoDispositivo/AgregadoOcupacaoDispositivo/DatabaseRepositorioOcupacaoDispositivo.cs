@@ -8,11 +8,9 @@ using Solribex.Domain.Infrastructure.Database.RepositoryServicing;
 using Solribex.Domain.Infrastructure.Database.RepositoryServicing.Factories;
 using Solribex.Domain.Model;
 using Solribex.Validation;
-using Solribex.Domain.Infrastructure.Database;
 using System.Threading;
 using System.Threading.Tasks;
 
-using static Solribex.Domain.Infrastructure.Database.WorkContextExtensions;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDispositivo.AgregadoOcupacaoDispositivo {
 	internal sealed class DatabaseRepositorioOcupacaoDispositivo : BancoDadosRepositorio<OcupacaoDispositivo, IdentidadeOcupacaoDispositivo>, RepositorioOcupacaoDispositivo, RepositorioLeituraOcupacaoDispositivo {

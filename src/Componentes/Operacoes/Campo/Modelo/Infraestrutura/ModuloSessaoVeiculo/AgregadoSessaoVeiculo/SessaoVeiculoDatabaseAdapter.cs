@@ -10,7 +10,6 @@ using Solribex.Mathematics.Model.Dimensions.Time;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloEmpresa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 
-using Solribex.Dominio.Infraestrutura.BancoDados;
 using Solribex.Domain.Infrastructure.Database;
 
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoSessaoVeiculo;

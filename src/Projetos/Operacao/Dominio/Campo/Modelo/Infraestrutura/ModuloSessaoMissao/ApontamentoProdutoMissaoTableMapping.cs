@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using Solribex.Dominio.Infraestrutura.BancoDados;
 using Solribex.Infrastructure.Database.DataMapping;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao

@@ -9,7 +9,6 @@ using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPessoa;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloPlanejamento;
 using Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloVeiculo;
 using Solribex.Domain.Infrastructure.Database;
-using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.DataTransfer;
 using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Length;
