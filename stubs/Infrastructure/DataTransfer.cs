@@ -60,7 +60,7 @@ namespace Solribex.Infrastructure.Database.DataTransfer
 
         public int GetInt32(string column) => reader.GetInt32(Ordinal(column));
 
-        public long GetInt64(string column) => reader.GetInt64(Ordinal(column));
+        internal long GetInt64(string column) => reader.GetInt64(Ordinal(column));
 
         public float GetFloat(string column) => reader.GetFloat(Ordinal(column));
 
