@@ -74,6 +74,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             yield return new DbParameterDefinition("idvehicle", value.IdentidadeVeiculo.Valor);
             yield return new DbParameterDefinition("idfleet", value.IdentidadeFrota.Valor);
             yield return new DbParameterDefinition("idworkfront", value.IdentidadeFrenteTrabalho.Valor);
+            yield return new DbParameterDefinition("idperson", value.IdentidadeOperador.Valor);
             yield return new DbParameterDefinition("idworkshift", value.IdentidadeTurno.Valor);
             yield return new DbParameterDefinition("endDateTime", value.DataFim == null ? (long?)null : DateTimeTransform.ToUnixTimeMillisecondsUtc(value.DataFim.GetValueOrDefault()));
             yield return new DbParameterDefinition("productive_area", value.AreaProdutiva == null ? (float?)null : value.AreaProdutiva.GetValueOrDefault().Value);
