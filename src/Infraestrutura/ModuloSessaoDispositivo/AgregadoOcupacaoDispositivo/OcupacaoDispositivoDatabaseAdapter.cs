@@ -78,6 +78,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
             yield return new DbParameterDefinition("longitude", value.PosicaoInicial.Longitude);
             yield return new DbParameterDefinition("duration", value.Duracao.Value);
             yield return new DbParameterDefinition("covered_area", value.AreaCoberta?.Value);
+            yield return new DbParameterDefinition("traveled_distance", value.DistanciaPercorrida?.Value);
             yield return new DbParameterDefinition("speed_avarage", value.MediaVelocidade?.Value);
             yield return new DbParameterDefinition("speed_standarddeviation", value.DesvioPadraoVelocidade?.Value);
             yield return new DbParameterDefinition("altitude_avarage", value.MediaAltitude?.Value);

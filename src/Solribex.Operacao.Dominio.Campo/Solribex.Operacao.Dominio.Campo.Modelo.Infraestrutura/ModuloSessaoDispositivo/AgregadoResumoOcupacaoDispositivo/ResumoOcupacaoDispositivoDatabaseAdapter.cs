@@ -31,12 +31,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
             var quantidade = reader.GetInt32("quantity");
             var duracao = new Second(reader.GetFloat("duration"));
-            Hectare? areaCobertaValue = areaCoberta != null ? new Hectare(areaCoberta.Value) : default;
-            Kilometre? distanciaPercorridaValue = distanciaPercorrida != null ? new Kilometre(distanciaPercorrida.Value) : default;
-            KilometrePerHour? mediaVelocidadeValue = mediaVelocidade != null ? new KilometrePerHour(mediaVelocidade.Value) : default;
-            KilometrePerHour? desvioPadraoVelocidadeValue = desvioPadraoVelocidade != null ? new KilometrePerHour(desvioPadraoVelocidade.Value) : default;
-            Metre? mediaAltitudeValue = mediaAltitude != null ? new Metre(mediaAltitude.Value) : default;
-            Metre? desvioPadraoAltitudeValue = desvioPadraoAltitude != null ? new Metre(desvioPadraoAltitude.Value) : default;
+            Hectare? areaCobertaValue = areaCoberta != null ? new Hectare(areaCoberta.Value) : null;
+            Kilometre? distanciaPercorridaValue = distanciaPercorrida != null ? new Kilometre(distanciaPercorrida.Value) : null;
+            KilometrePerHour? mediaVelocidadeValue = mediaVelocidade != null ? new KilometrePerHour(mediaVelocidade.Value) : null;
+            KilometrePerHour? desvioPadraoVelocidadeValue = desvioPadraoVelocidade != null ? new KilometrePerHour(desvioPadraoVelocidade.Value) : null;
+            Metre? mediaAltitudeValue = mediaAltitude != null ? new Metre(mediaAltitude.Value) : null;
+            Metre? desvioPadraoAltitudeValue = desvioPadraoAltitude != null ? new Metre(desvioPadraoAltitude.Value) : null;
 
             return new ResumoOcupacaoDispositivoSnapshot(
                 identidade: identidade,
@@ -66,6 +66,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
             yield return new DbParameterDefinition("quantity", value.QuantidadeOcorrencias);
             yield return new DbParameterDefinition("duration", value.Duracao.Value);
             yield return new DbParameterDefinition("covered_area", value.AreaCoberta?.Value);
+            yield return new DbParameterDefinition("traveled_distance", value.DistanciaPercorrida?.Value);
             yield return new DbParameterDefinition("speed_avarage", value.MediaVelocidade?.Value);
             yield return new DbParameterDefinition("speed_standarddeviation", value.DesvioPadraoVelocidade?.Value);
             yield return new DbParameterDefinition("altitude_avarage", value.MediaAltitude?.Value);

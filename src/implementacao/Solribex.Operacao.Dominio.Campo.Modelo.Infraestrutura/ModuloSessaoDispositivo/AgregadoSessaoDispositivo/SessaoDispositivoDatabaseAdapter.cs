@@ -100,9 +100,20 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
                 yield return identity;
             }
             yield return new DbParameterDefinition("endDateTime", value.DataFim?.ToUnixTimeMillisecondsUtc());
+            yield return new DbParameterDefinition("productive_area", value.AreaProdutiva?.Value);
+            yield return new DbParameterDefinition("traveled_area", value.AreaPercorrida?.Value);
+            yield return new DbParameterDefinition("productive_distance", value.DistanciaProdutiva?.Value);
+            yield return new DbParameterDefinition("traveled_distance", value.DistanciaPercorrida?.Value);
             yield return new DbParameterDefinition("productive_time", value.TempoProdutivo?.Value);
             yield return new DbParameterDefinition("vehicle_programmed_time", value.TempoProgramadoVeiculo?.Value);
             yield return new DbParameterDefinition("vehicle_unproductive_time", value.TempoImprodutivoVeiculo?.Value);
+            yield return new DbParameterDefinition("operator_programmed_time", value.TempoProgramadoOperador?.Value);
+            yield return new DbParameterDefinition("operator_unproductive_time", value.TempoImprodutivoOperador?.Value);
+            yield return new DbParameterDefinition("activity_programmed_time", value.TempoProgramadoAtividade?.Value);
+            yield return new DbParameterDefinition("activity_unproductive_time", value.TempoImprodutivoAtividade?.Value);
+            yield return new DbParameterDefinition("company_programmed_time", value.TempoProgramadoEmpresa?.Value);
+            yield return new DbParameterDefinition("speed_avarage", value.MediaVelocidade?.Value);
+            yield return new DbParameterDefinition("speed_standarddeviation", value.DesvioPadraoVelocidade?.Value);
             yield return new DbParameterDefinition("altitude_avarage", value.MediaAltitude?.Value);
             yield return new DbParameterDefinition("altitude_standarddeviation", value.DesvioPadraoAltitude?.Value);
         }
