@@ -34,7 +34,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
             var identidade = new IdentidadeResumoOcupacaoMissao(new IdentidadeEventoOcupacao(reader.GetInt32("idocupationevent")), new IdentidadeSessaoReceitaMissao(new IdentidadeSessaoMissao(reader.GetDateTimeFromUnixTime("idmissionsession"), new IdentidadeDispositivo(reader.GetInt32("iddevice"))), new IdentidadeReceita(reader.GetInt32("idrecipe"))));
             int quantidadeOcorrencias = reader.GetInt32("quantity");
-            var duracao = new Second(reader.GetInt32("duration"));
+            var duracao = new Second(reader.GetFloat("duration"));
             var areaCobertaValue = areaCoberta.HasValue ? new Hectare(areaCoberta.Value) : (Hectare?)null;
             var distanciaPercorridaValue = distanciaPercorrida.HasValue ? new Kilometre(distanciaPercorrida.Value) : (Kilometre?)null;
             QuantidadeProduto? totalProdutoValue = totalProduto.HasValue ? new QuantidadeProduto(totalProduto.Value) : null;
@@ -69,6 +69,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new DbParameterDefinition("iddevice", value.SessaoReceitaMissao.SessaoMissao.Dispositivo.Valor);
             yield return new DbParameterDefinition("idmissionsession", value.SessaoReceitaMissao.SessaoMissao.DataInicio.ToUnixTimeMillisecondsUtc());
             yield return new DbParameterDefinition("idocupationevent", value.Evento.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.SessaoReceitaMissao.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ResumoOcupacaoMissao value)

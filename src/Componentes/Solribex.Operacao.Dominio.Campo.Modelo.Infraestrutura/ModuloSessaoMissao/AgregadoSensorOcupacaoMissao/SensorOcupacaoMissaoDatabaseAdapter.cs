@@ -71,6 +71,9 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new DbParameterDefinition(
                 "idsensorevent",
                 value.ResumoSensorOcupacao.EventoSensor.Valor);
+            yield return new DbParameterDefinition(
+                "idrecipe",
+                value.ResumoSensorOcupacao.SessaoReceitaMissao.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(

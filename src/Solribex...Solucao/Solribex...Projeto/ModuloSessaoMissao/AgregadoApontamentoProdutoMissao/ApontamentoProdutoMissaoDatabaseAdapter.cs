@@ -47,6 +47,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
                                                    value: value.OcupacaoMissao.ResumoOcupacao.SessaoReceitaMissao.SessaoMissao.Dispositivo.Valor);
             yield return new DbParameterDefinition(name: "idocupationevent",
                                                    value: value.OcupacaoMissao.ResumoOcupacao.Evento.Valor);
+            yield return new DbParameterDefinition(name: "idrecipe",
+                                                   value: value.OcupacaoMissao.ResumoOcupacao.SessaoReceitaMissao.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ApontamentoProdutoMissao value)

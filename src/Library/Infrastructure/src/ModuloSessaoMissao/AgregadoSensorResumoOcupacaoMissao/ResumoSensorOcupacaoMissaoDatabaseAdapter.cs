@@ -46,6 +46,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new DbParameterDefinition("idmissionsession", DateTimeTransform.ToUnixTimeMillisecondsUtc(value.SessaoReceitaMissao.SessaoMissao.DataInicio));
             yield return new DbParameterDefinition("idocupationevent", value.EventoOcupacao.Valor);
             yield return new DbParameterDefinition("idsensorevent", value.EventoSensor.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.SessaoReceitaMissao.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ResumoSensorOcupacaoMissao value)

@@ -54,7 +54,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             );
 
             var pontoGeografico = new Position2D(new ArcDegree(reader.GetDouble("latitude")), new ArcDegree(reader.GetDouble("longitude")));
-            var duracao = new Second(reader.GetInt32("duration"));
+            var duracao = new Second(reader.GetFloat("duration"));
             Hectare? areaCoberta = nullableCoveredArea == null ? (Hectare?)null : new Hectare(nullableCoveredArea.Value);
             Kilometre? distanciaPercorrida = nullableTraveledDistance == null ? (Kilometre?)null : new Kilometre(nullableTraveledDistance.Value);
             QuantidadeProduto totalProduto = nullableTotalProduct == null ? null : new QuantidadeProduto(nullableTotalProduct.Value);
@@ -109,6 +109,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             (
                 name: "idocupationevent",
                 value: value.ResumoOcupacao.Evento.Valor
+            );
+
+            yield return new DbParameterDefinition
+            (
+                name: "idrecipe",
+                value: value.ResumoOcupacao.SessaoReceitaMissao.Receita.Valor
             );
         }
 

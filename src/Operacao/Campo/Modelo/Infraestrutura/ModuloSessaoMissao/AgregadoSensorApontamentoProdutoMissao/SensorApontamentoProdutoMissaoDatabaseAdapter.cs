@@ -23,7 +23,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
                 new IdentidadeSensorApontamentoProdutoMissao(
                     reader.GetDateTimeFromUnixTime("idmissiontproductutilizationsensor"),
                     new IdentidadeSensorOcupacaoMissao(
-                        reader.GetDateTimeFromUnixTime("idmissionoccupation"),
+                        reader.GetDateTimeFromUnixTime("idmissionoccupationsensor"),
                         new IdentidadeResumoSensorOcupacaoMissao(
                             new IdentidadeEventoOcupacao(
                                 reader.GetInt32("idocupationevent")),
@@ -68,6 +68,10 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new DbParameterDefinition(
                 "idsensorevent",
                 value.SensorOcupacaoMissao.ResumoSensorOcupacao.EventoSensor.Valor);
+
+            yield return new DbParameterDefinition(
+                "idrecipe",
+                value.SensorOcupacaoMissao.ResumoSensorOcupacao.SessaoReceitaMissao.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(

@@ -109,6 +109,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 			yield return new DbParameterDefinition("idorderservice", value.IdentidadeMissao.ContratoOperacional.OrdemServico.Valor);
 			yield return new DbParameterDefinition("idoperation", value.IdentidadeMissao.ContratoOperacional.Operacao.Valor);
 			yield return new DbParameterDefinition("idfield", value.IdentidadeMissao.Talhao.Valor);
+			yield return new DbParameterDefinition("endDateTime", value.DataFim?.ToUnixTimeMillisecondsUtc());
 			yield return new DbParameterDefinition("productive_area", value.AreaProdutiva?.Value);
 			yield return new DbParameterDefinition("traveled_area", value.AreaPercorrida?.Value);
 			yield return new DbParameterDefinition("productive_distance", value.DistanciaProdutiva?.Value);
