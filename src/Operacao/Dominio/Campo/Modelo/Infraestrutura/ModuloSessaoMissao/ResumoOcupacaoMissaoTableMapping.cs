@@ -131,8 +131,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new ColumnInfo(Dispositivo            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
             yield return new ColumnInfo(Receita            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
             yield return new ColumnInfo(EventoOcupacao            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
-            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, isPrimaryKey:true);
-            yield return new ColumnInfo(Duracao            , System.Data.DbType.Single, isPrimaryKey:true);
+            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, isIndex:true);
+            yield return new ColumnInfo(Duracao            , System.Data.DbType.Single, isIndex:true);
             yield return new ColumnInfo(AreaCoberta            , System.Data.DbType.Single);
             yield return new ColumnInfo(DistanciaPercorrida            , System.Data.DbType.Single);
             yield return new ColumnInfo(TotalProduto            , System.Data.DbType.Single);
@@ -143,7 +143,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new ColumnInfo(DesvioPadraoErroDose            , System.Data.DbType.Single);
             yield return new ColumnInfo(MediaVelocidade            , System.Data.DbType.Single);
             yield return new ColumnInfo(DesvioPadraoVelocidade            , System.Data.DbType.Single);
-            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, isPrimaryKey:true);
+            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, isIndex:true);
         }
 
 

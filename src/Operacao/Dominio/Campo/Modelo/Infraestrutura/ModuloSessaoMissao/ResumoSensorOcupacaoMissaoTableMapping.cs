@@ -102,12 +102,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             yield return new ColumnInfo(Receita            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
             yield return new ColumnInfo(EventoOcupacao            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
             yield return new ColumnInfo(EventoSensor            , System.Data.DbType.Int32, isPrimaryKey: true, isIndex:true);
-            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, isPrimaryKey:true);
+            yield return new ColumnInfo(QuantidadeOcorrencias    , System.Data.DbType.Int16, isIndex:true);
             yield return new ColumnInfo(AreaCoberta            , System.Data.DbType.Single);
             yield return new ColumnInfo(DistanciaPercorrida            , System.Data.DbType.Single);
             yield return new ColumnInfo(MediaValor            , System.Data.DbType.Double);
             yield return new ColumnInfo(DesvioPadraoValor            , System.Data.DbType.Double);
-            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, isPrimaryKey:true);
+            yield return new ColumnInfo(Version              , System.Data.DbType.Int32, isIndex:true);
         }
 
 
