@@ -19,7 +19,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
     {
         public SensorApontamentoProdutoContrato FromDataReader(MappedDbDataReader reader) =>
            new SensorApontamentoProdutoContrato(new IdentidadeSensorApontamentoProdutoContrato(reader.GetDateTimeFromUnixTime("idcontractproductutilizationsensor"),
-                new IdentidadeSensorOcupacaoContrato(reader.GetDateTimeFromUnixTime("idcontractoccupation"),
+                new IdentidadeSensorOcupacaoContrato(reader.GetDateTimeFromUnixTime("idcontractoccupationsensor"),
                     new IdentidadeResumoSensorOcupacaoContrato(new IdentidadeEventoOcupacao(reader.GetInt32("idocupationevent")),
                         new IdentidadeEventoSensor(reader.GetInt32("idsensorevent")),
                         new IdentidadeSessaoReceitaContrato(new IdentidadeSessaoContrato(reader.GetDateTimeFromUnixTime("idcontractsession"),
@@ -41,6 +41,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition("idocupationevent", value.SensorOcupacaoContrato.ResumoSensorOcupacao.EventoOcupacao.Valor);
 
             yield return new DbParameterDefinition("idsensorevent", value.SensorOcupacaoContrato.ResumoSensorOcupacao.EventoSensor.Valor);
+
+            yield return new DbParameterDefinition("idrecipe", value.SensorOcupacaoContrato.ResumoSensorOcupacao.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(SensorApontamentoProdutoContrato value)

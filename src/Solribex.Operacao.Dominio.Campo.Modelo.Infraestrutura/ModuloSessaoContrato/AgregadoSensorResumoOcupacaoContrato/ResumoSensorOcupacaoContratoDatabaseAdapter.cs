@@ -53,6 +53,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition("idcontractsession", value.SessaoReceitaContrato.SessaoContrato.DataInicio.ToUnixTimeMillisecondsUtc());
             yield return new DbParameterDefinition("idocupationevent", value.EventoOcupacao.Valor);
             yield return new DbParameterDefinition("idsensorevent", value.EventoSensor.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ResumoSensorOcupacaoContrato value) {

@@ -44,7 +44,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
                                                                   new IdentidadeReceita(reader.GetInt32("idrecipe")))));
             var pontoGeografico = new Position2D(new ArcDegree(reader.GetDouble("latitude")),
                                                  new ArcDegree(reader.GetDouble("longitude")));
-            var duracao = new Second(reader.GetInt32("duration"));
+            var duracao = new Second(reader.GetFloat("duration"));
             var areaCoberta = areaCobertaN.HasValue ?
                               new Hectare(areaCobertaN.Value) :
                               (Hectare?)null;
@@ -95,6 +95,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition("idcontractsession",
                                                    DateTimeTransform.ToUnixTimeMillisecondsUtc(value.ResumoOcupacao.SessaoReceitaContrato.SessaoContrato.DataInicio));
             yield return new DbParameterDefinition("idocupationevent", value.ResumoOcupacao.Evento.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.ResumoOcupacao.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(OcupacaoContrato value)

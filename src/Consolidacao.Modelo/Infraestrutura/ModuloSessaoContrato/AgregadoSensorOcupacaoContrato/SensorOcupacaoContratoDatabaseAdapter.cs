@@ -58,6 +58,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition("idcontractsession", value.ResumoSensorOcupacao.SessaoReceitaContrato.SessaoContrato.DataInicio.ToUnixTimeMillisecondsUtc());
             yield return new DbParameterDefinition("idocupationevent", value.ResumoSensorOcupacao.EventoOcupacao.Valor);
             yield return new DbParameterDefinition("idsensorevent", value.ResumoSensorOcupacao.EventoSensor.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.ResumoSensorOcupacao.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(SensorOcupacaoContratoSnapshot value)

@@ -67,6 +67,9 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition(
                 "idocupationevent",
                 value.OcupacaoContrato.ResumoOcupacao.Evento.Valor);
+            yield return new DbParameterDefinition(
+                "idrecipe",
+                value.OcupacaoContrato.ResumoOcupacao.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ApontamentoProdutoContrato value)

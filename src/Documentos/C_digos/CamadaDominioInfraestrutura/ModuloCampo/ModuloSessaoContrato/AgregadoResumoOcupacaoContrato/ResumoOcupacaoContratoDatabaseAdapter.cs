@@ -34,7 +34,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             , new IdentidadeSessaoReceitaContrato(new IdentidadeSessaoContrato(reader.GetDateTimeFromUnixTime("idcontractsession")
             , new IdentidadeDispositivo(reader.GetInt32("iddevice"))), new Solribex.Capacidade.Dominio.Estrutura.Modelo.ModuloProduto.IdentidadeReceita(reader.GetInt32("idrecipe"))));
             var quantidadeOcorrencias = reader.GetInt32("quantity");
-            var duracao = new Second(reader.GetInt32("duration"));
+            var duracao = new Second(reader.GetFloat("duration"));
             var areaCobertaModel = areaCoberta.HasValue ? new Hectare(areaCoberta.Value) : default(Hectare?);
             var distanciaPercorridaModel = distanciaPercorrida.HasValue ? new Kilometre(distanciaPercorrida.Value) : default(Kilometre?);
             var totalProdutoModel = totalProduto.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(totalProduto.Value) : null;
@@ -52,6 +52,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             yield return new DbParameterDefinition("iddevice", value.SessaoReceitaContrato.SessaoContrato.Dispositivo.Valor);
             yield return new DbParameterDefinition("idcontractsession", value.SessaoReceitaContrato.SessaoContrato.DataInicio.ToUnixTimeMillisecondsUtc());
             yield return new DbParameterDefinition("idocupationevent", value.Evento.Valor);
+            yield return new DbParameterDefinition("idrecipe", value.SessaoReceitaContrato.Receita.Valor);
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(ResumoOcupacaoContrato value)
