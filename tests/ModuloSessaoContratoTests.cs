@@ -151,6 +151,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.Tests
             var repositorio = campo.Repositorio<RepositorioSessaoContrato>();
 
             await Assert.ThrowsAsync<ArgumentNullException>(() => repositorio.Adicionar(null));
+            await Assert.ThrowsAsync<ArgumentNullException>(() => repositorio.Restaurar(null));
+            await Assert.ThrowsAsync<ArgumentNullException>(() => repositorio.Existe(null));
             var remover = await Assert.ThrowsAsync<InvalidOperationException>(() => repositorio.Remover(SessaoContrato()));
             Assert.Equal("Entidade deve estar adicionada ao repositório antes de ser removida.", remover.Message);
             var salvar = await Assert.ThrowsAsync<InvalidOperationException>(() => repositorio.Salvar(SessaoContrato()));

@@ -11,6 +11,7 @@ using Solribex.Domain.Model;
 using Solribex.Infrastructure.Database.DataAccess;
 using Solribex.Infrastructure.Database.DataMapping;
 using Solribex.Infrastructure.Database.DataTransfer;
+using Solribex.Validation;
 
 namespace Solribex.Infrastructure.Database.RepositoryServicing
 {
@@ -51,7 +52,11 @@ namespace Solribex.Infrastructure.Database.RepositoryServicing
 
         public DelegateQuery(Func<TId, CancellationToken, Task<T>> execute) => this.execute = execute;
 
-        public Task<T> Execute(TId identity, CancellationToken cancellationToken) => execute(identity, cancellationToken);
+        public Task<T> Execute(TId identity, CancellationToken cancellationToken)
+        {
+            Requires.NotNull(identity, nameof(identity));
+            return execute(identity, cancellationToken);
+        }
     }
 
     /// <summary>Builds the SQLite statements of a mapping and runs them.</summary>
