@@ -68,7 +68,7 @@ public sealed class OcupacaoContratoTableMapping
       , ColumnsIterator()
       , AssociationIterator()
       , ColumnGroupsIterator()
-      , (Type)null
+      , null
     )
   {
   }
@@ -319,8 +319,6 @@ public sealed class OcupacaoContratoTableMapping
 
   private static TableMappingColumnGroups ColumnGroupsIterator()
   {
-    TableMappingColumnGroups groups = new TableMappingColumnGroups();
-
-    return VersionedModelColumnGroup.AddVersionColumn(groups, Version);
+    return new TableMappingColumnGroups().AddVersionColumn(Version);
   }
 }

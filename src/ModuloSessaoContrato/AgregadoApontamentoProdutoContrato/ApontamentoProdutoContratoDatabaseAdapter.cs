@@ -22,8 +22,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
     {
         public ApontamentoProdutoContrato FromDataReader(MappedDbDataReader reader)
         {
-            ApontamentoProdutoContrato apontamentoProduto =
-                new ApontamentoProdutoContrato(
+            return new ApontamentoProdutoContrato(
                     new IdentidadeApontamentoProdutoContrato(
                         reader.GetDateTimeFromUnixTime("idcontractproductutilization"),
                         new IdentidadeOcupacaoContrato(
@@ -44,7 +43,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
                     new KilometrePerHour(reader.GetFloat("speed")),
                     new Metre(reader.GetFloat("application_width"))
                     );
-            return apontamentoProduto;
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeApontamentoProdutoContrato value)

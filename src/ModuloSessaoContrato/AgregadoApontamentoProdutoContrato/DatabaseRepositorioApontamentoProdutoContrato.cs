@@ -78,12 +78,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 
         public async Task<ApontamentoProdutoContrato> Restaurar(IdentidadeApontamentoProdutoContrato identidade, CancellationToken cancellationToken = default)
         {
-            ApontamentoProdutoContrato categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken)
+            ApontamentoProdutoContrato apontamentoProduto = await findOneQuery.Execute(identidade, cancellationToken)
                 .NoSync();
-            if (categoriaProduto == null)
+            if (apontamentoProduto == null)
                 return null;
 
-            return categoriaProduto;
+            return apontamentoProduto;
         }
     }
 }

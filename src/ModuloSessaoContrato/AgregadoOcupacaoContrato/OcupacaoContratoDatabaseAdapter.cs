@@ -77,14 +77,13 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
                                          new KilometrePerHour(desvioPadraoVelocidadeN.Value) :
                                          (KilometrePerHour?)null;
 
-            var oc = new OcupacaoContratoSnapshot(identidade, pontoGeografico, duracao,
+            return new OcupacaoContratoSnapshot(identidade, pontoGeografico, duracao,
                                                   areaCoberta, distanciaPercorrida,
                                                   totalProduto, doseTeorica,
                                                   mediaDoseReal, desvioPadraoDoseReal,
                                                   mediaErroDose, desvioPadraoErroDose,
                                                   mediaVelocidade, desvioPadraoVelocidade,
                                                   reader.GetEntityVersion("version"));
-            return oc;
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeOcupacaoContrato value)

@@ -23,7 +23,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             var areaCoberta = reader.GetNullableFloat("covered_area");
             var distanciaPercorrida = reader.GetNullableFloat("traveled_distance");
             var totalProduto = reader.GetNullableFloat("total_product");
-            var doseTeórica = reader.GetNullableFloat("teorichal_dosage");
+            var doseTeorica = reader.GetNullableFloat("teorichal_dosage");
             var mediaDoseReal = reader.GetNullableFloat("dosage_avarage");
             var desvioPadraoDoseReal = reader.GetNullableFloat("dosage_standarddeviation");
             var mediaErroDose = reader.GetNullableFloat("dosage_error_avarage");
@@ -38,14 +38,14 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
             var areaCobertaModel = areaCoberta.HasValue ? new Hectare(areaCoberta.Value) : default(Hectare?);
             var distanciaPercorridaModel = distanciaPercorrida.HasValue ? new Kilometre(distanciaPercorrida.Value) : default(Kilometre?);
             var totalProdutoModel = totalProduto.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(totalProduto.Value) : null;
-            var doseTeóricaModel = doseTeórica.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto( doseTeórica.Value) : null;
+            var doseTeoricaModel = doseTeorica.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto( doseTeorica.Value) : null;
             var mediaDoseRealModel = mediaDoseReal.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(mediaDoseReal.Value) : null;
             var desvioPadraoDoseRealModel = desvioPadraoDoseReal.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(desvioPadraoDoseReal.Value) : null;
             var mediaErroDoseModel = mediaErroDose.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(mediaErroDose.Value) : null;
             var desvioPadraoErroDoseModel = desvioPadraoErroDose.HasValue ? new Capacidade.Dominio.Campo.Modelo.ModuloProduto.AgregadoProduto.QuantidadeProduto(desvioPadraoErroDose.Value) : null;
             var mediaVelocidadeModel = mediaVelocidade.HasValue ? new KilometrePerHour(mediaVelocidade.Value) : default(KilometrePerHour?);
             var desvioPadraoVelocidadeModel = desvioPadraoVelocidade.HasValue ? new KilometrePerHour(desvioPadraoVelocidade.Value) : default(KilometrePerHour?);
-            return new ResumoOcupacaoContratoSnapshot(identidade, quantidadeOcorrencias, duracao, areaCobertaModel, distanciaPercorridaModel, totalProdutoModel, doseTeóricaModel, mediaDoseRealModel, desvioPadraoDoseRealModel, mediaErroDoseModel, desvioPadraoErroDoseModel, mediaVelocidadeModel, desvioPadraoVelocidadeModel, reader.GetEntityVersion("version"));
+            return new ResumoOcupacaoContratoSnapshot(identidade, quantidadeOcorrencias, duracao, areaCobertaModel, distanciaPercorridaModel, totalProdutoModel, doseTeoricaModel, mediaDoseRealModel, desvioPadraoDoseRealModel, mediaErroDoseModel, desvioPadraoErroDoseModel, mediaVelocidadeModel, desvioPadraoVelocidadeModel, reader.GetEntityVersion("version"));
         }
         public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeResumoOcupacaoContrato value)
         {

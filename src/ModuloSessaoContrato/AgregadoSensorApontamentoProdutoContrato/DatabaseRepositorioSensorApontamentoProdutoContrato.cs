@@ -54,8 +54,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 
         public async Task<SensorApontamentoProdutoContrato> Restaurar(IdentidadeSensorApontamentoProdutoContrato identidade, CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            return categoriaProduto == null ? null : categoriaProduto;
+            var apontamentoProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            return apontamentoProduto == null ? null : apontamentoProduto;
         }
         Task<Boolean> RepositorioLeituraSensorApontamentoProdutoContrato.Existe(IdentidadeSensorApontamentoProdutoContrato identidade, CancellationToken cancellationToken) => base.Existe(identidade, cancellationToken);
     }

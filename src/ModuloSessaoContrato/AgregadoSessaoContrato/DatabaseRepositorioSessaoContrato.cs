@@ -65,27 +65,27 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 
         public async Task<SessaoContrato> Restaurar(IdentidadeSessaoContrato identidade, CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            var sessaoContrato = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
 
-            if (categoriaProduto == null)
+            if (sessaoContrato == null)
                 return null;
 
-            return categoriaProduto;
+            return sessaoContrato;
         }
 
         public async Task Salvar(SessaoContrato sessaoContrato, Domain.Model.WorkContext context = null)
         {
             Validation.Requires.NotNull(sessaoContrato, nameof(sessaoContrato));
 
-            var categoriaProdutoSnapshot = sessaoContrato as SessaoContratoSnapshot;
+            var sessaoContratoSnapshot = sessaoContrato as SessaoContratoSnapshot;
 
-            Validation.Verify.Operation(categoriaProdutoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
+            Validation.Verify.Operation(sessaoContratoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
 
             using (var scope = new ScopedUnitOfWork(context, connectionManager))
             {
                 await scope.Begin().NoSync();
 
-                await updateCommand.Execute(categoriaProdutoSnapshot, scope.Context).NoSync();
+                await updateCommand.Execute(sessaoContratoSnapshot, scope.Context).NoSync();
 
                 scope.Commit();
             }

@@ -20,7 +20,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 	{
 		public SessaoContratoSnapshot FromDataReader(MappedDbDataReader reader)
 		{
-			var endDateTime = reader.GetDateTimeFromNullableUnixTime("endDateTime");
 			var productiveArea = reader.GetNullableFloat("productive_area");
 			var traveledArea = reader.GetNullableFloat("traveled_area");
 			var productiveDistance = reader.GetNullableFloat("productive_distance");
@@ -36,9 +35,9 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 			var averageSpeed = reader.GetNullableFloat("speed_avarage");
 			var deviationSpeed = reader.GetNullableFloat("speed_standarddeviation");
 
-			var sessionId = new IdentidadeSessaoContrato(reader.GetDateTimeFromUnixTime("idcontractsession"), new IdentidadeDispositivo(reader.GetInt32("iddevice")));
+			var identidade = new IdentidadeSessaoContrato(reader.GetDateTimeFromUnixTime("idcontractsession"), new IdentidadeDispositivo(reader.GetInt32("iddevice")));
 			var identidadeVeiculo = new IdentidadeVeiculo(reader.GetInt32("idvehicle"));
-			var identidadeEquipamento = new IdentidadeFrota(reader.GetInt32("idfleet"));
+			var identidadeFrota = new IdentidadeFrota(reader.GetInt32("idfleet"));
 			var identidadeFrenteDeTrabalho = new IdentidadeFrenteTrabalho(reader.GetInt32("idworkfront"));
 			var identidadeImplemento = new IdentidadeImplemento(reader.GetInt32("idimplement"));
 			var identidadeOperador = new IdentidadePessoa(reader.GetInt32("idperson"));
@@ -60,7 +59,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 			var mediaVelocidade = averageSpeed.HasValue ? (KilometrePerHour?)new KilometrePerHour(averageSpeed.Value) : null;
 			var desvioPadraoVelocidade = deviationSpeed.HasValue ? (KilometrePerHour?)new KilometrePerHour(deviationSpeed.Value) : null;
 
-			return new SessaoContratoSnapshot(sessionId, identidadeVeiculo, identidadeEquipamento, identidadeFrenteDeTrabalho, identidadeImplemento, identidadeOperador, identidadeTurno, contratoOperacional, dataFim, areaProdutiva, areaPercorrida, distanciaProdutiva, distanciaPercorrida, tempoProdutivo, tempoProgramadoVeiculo, tempoImprodutivoVeiculo, tempoProgramadoOperador, tempoImprodutivoOperador, tempoProgramadoAtividade, tempoImprodutivoAtividade, tempoProgramadoEmpresa, mediaVelocidade, desvioPadraoVelocidade, reader.GetEntityVersion("version"));
+			return new SessaoContratoSnapshot(identidade, identidadeVeiculo, identidadeFrota, identidadeFrenteDeTrabalho, identidadeImplemento, identidadeOperador, identidadeTurno, contratoOperacional, dataFim, areaProdutiva, areaPercorrida, distanciaProdutiva, distanciaPercorrida, tempoProdutivo, tempoProgramadoVeiculo, tempoImprodutivoVeiculo, tempoProgramadoOperador, tempoImprodutivoOperador, tempoProgramadoAtividade, tempoImprodutivoAtividade, tempoProgramadoEmpresa, mediaVelocidade, desvioPadraoVelocidade, reader.GetEntityVersion("version"));
 		}
 
 		public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeSessaoContrato value)

@@ -80,10 +80,10 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
         public async Task<SessaoReceitaContrato> Restaurar(IdentidadeSessaoReceitaContrato identidade,
             CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            if (categoriaProduto == null) return null;
+            var sessaoReceita = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            if (sessaoReceita == null) return null;
 
-            return categoriaProduto;
+            return sessaoReceita;
         }
 
         Task<bool> RepositorioLeituraSessaoReceitaContrato.Existe(IdentidadeSessaoReceitaContrato identidade, CancellationToken cancellationToken) =>
