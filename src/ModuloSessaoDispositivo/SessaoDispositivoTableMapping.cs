@@ -166,8 +166,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
         private static TableMappingColumnGroups ColumnGroupsIterator()
         {
-            var colunaVersao = new TableMappingColumnGroups();
-            return VersionedModelColumnGroup.AddVersionColumn(colunaVersao, Version);
+            return VersionedModelColumnGroup.AddVersionColumn(new TableMappingColumnGroups(), Version);
         }
     }
 }

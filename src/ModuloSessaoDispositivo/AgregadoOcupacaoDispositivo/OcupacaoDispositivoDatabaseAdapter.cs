@@ -51,12 +51,10 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
             Metre? desvioPadraoAltitude = desvioPadraoAltitudeEmMetro == null ? default(Metre?) : new Metre(desvioPadraoAltitudeEmMetro.Value);
             EntityVersion version = reader.GetEntityVersion("version");
 
-            var snapshot = new OcupacaoDispositivoSnapshot(
+            return new OcupacaoDispositivoSnapshot(
                 identidade, pontoGeografico, duracao,
                 areaCoberta, distanciaPercorrida, mediaVelocidade,
                 desvioPadraoVelocidade, mediaAltitude, desvioPadraoAltitude, version);
-
-            return snapshot;
         }
 
         public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeOcupacaoDispositivo value)

@@ -47,16 +47,16 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
         {
             Requires.NotNull(ocupacaoDispositivo, nameof(ocupacaoDispositivo));
 
-            var ocupacaoDispositivoSnapshot = ocupacaoDispositivo as ResumoOcupacaoDispositivoSnapshot;
+            var resumoOcupacaoDispositivoSnapshot = ocupacaoDispositivo as ResumoOcupacaoDispositivoSnapshot;
 
-            Verify.Operation(ocupacaoDispositivoSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoDispositivoSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
 
             using var scope = new ScopedUnitOfWork(context, this.connectionManager);
 
             await scope.Begin().NoSync();
 
             await this.deleteCommand
-                .Execute(ocupacaoDispositivoSnapshot, scope.Context)
+                .Execute(resumoOcupacaoDispositivoSnapshot, scope.Context)
                 .NoSync();
 
             scope.Commit();
@@ -64,30 +64,30 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
         public async System.Threading.Tasks.Task<ResumoOcupacaoDispositivo> Restaurar(IdentidadeResumoOcupacaoDispositivo identidade, System.Threading.CancellationToken cancellationToken = default)
         {
-            var ocupacaoDispositivo = await this.findOneQuery
+            var resumoOcupacaoDispositivo = await this.findOneQuery
                 .Execute(identidade, cancellationToken)
                 .NoSync();
 
-            if (ocupacaoDispositivo == null)
+            if (resumoOcupacaoDispositivo == null)
                 return null;
 
-            return ocupacaoDispositivo;
+            return resumoOcupacaoDispositivo;
         }
 
         public async System.Threading.Tasks.Task Salvar(ResumoOcupacaoDispositivo ocupacaoDispositivo, WorkContext context = default)
         {
             Requires.NotNull(ocupacaoDispositivo, nameof(ocupacaoDispositivo));
 
-            var ocupacaoDispositivoSnapshot = ocupacaoDispositivo as ResumoOcupacaoDispositivoSnapshot;
+            var resumoOcupacaoDispositivoSnapshot = ocupacaoDispositivo as ResumoOcupacaoDispositivoSnapshot;
 
-            Verify.Operation(ocupacaoDispositivoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoDispositivoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
 
             using var scope = new ScopedUnitOfWork(context, this.connectionManager);
 
             await scope.Begin().NoSync();
 
             await this.updateCommand
-                .Execute(ocupacaoDispositivoSnapshot, scope.Context)
+                .Execute(resumoOcupacaoDispositivoSnapshot, scope.Context)
                 .NoSync();
 
             scope.Commit();

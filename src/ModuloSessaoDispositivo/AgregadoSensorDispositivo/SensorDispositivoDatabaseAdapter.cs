@@ -2,15 +2,15 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 {
     using System.Collections.Generic;
     using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoDispositivo.AgregadoSensorDispositivo;
-    using general = Solribex.Infrastructure.Database.DataTransfer;
+    using Solribex.Infrastructure.Database.DataTransfer;
 
     internal sealed class SensorDispositivoDatabaseAdapter :
-        general::DatabaseAdapter<SensorDispositivo>,
-        general::DatabaseToObjectAdapter<SensorDispositivo>,
-        general::ObjectToDatabaseAdapter<SensorDispositivo>,
-        general::ObjectToDatabaseAdapter<Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo>
+        DatabaseAdapter<SensorDispositivo>,
+        DatabaseToObjectAdapter<SensorDispositivo>,
+        ObjectToDatabaseAdapter<SensorDispositivo>,
+        ObjectToDatabaseAdapter<Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo>
     {
-        public SensorDispositivo FromDataReader(general::MappedDbDataReader reader) =>
+        public SensorDispositivo FromDataReader(MappedDbDataReader reader) =>
             new(
                 new Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo(
                     reader.GetDateTimeFromUnixTime("iddevicesensor"),
@@ -23,41 +23,41 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
                     new Mathematics.Model.Dimensions.PlaneAngle.ArcDegree(reader.GetDouble("longitude"))),
                 reader.GetDouble("value"));
 
-        public IEnumerable<general::DbParameterDefinition> ToDbParameters(Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo value)
+        public IEnumerable<DbParameterDefinition> ToDbParameters(Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSensorDispositivo value)
         {
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "iddevicesensor",
                 value.Data.ToUnixTimeMillisecondsUtc());
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "iddevice",
                 value.SessaoDispositivo.Dispositivo.Valor);
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "iddevicesession",
                 value.SessaoDispositivo.DataInicio.ToUnixTimeMillisecondsUtc());
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "idsensorevent",
                 value.Evento.Valor);
         }
 
-        public IEnumerable<general::DbParameterDefinition> ToDbParameters(SensorDispositivo value)
+        public IEnumerable<DbParameterDefinition> ToDbParameters(SensorDispositivo value)
         {
             foreach (var item in this.ToDbParameters(value.Identidade))
             {
                 yield return item;
             }
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "latitude",
                 value.Posicao.Latitude);
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "longitude",
                 value.Posicao.Longitude);
 
-            yield return new general::DbParameterDefinition(
+            yield return new DbParameterDefinition(
                 "value",
                 value.Valor);
         }

@@ -101,11 +101,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
     public async System.Threading.Tasks.Task<SessaoDispositivo> Restaurar(Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoDispositivo.IdentidadeSessaoDispositivo identidade, System.Threading.CancellationToken cancellationToken = default)
     {
-        SessaoDispositivoSnapshot categoriaProduto = await this.findOneQuery.Execute(identidade, cancellationToken).NoSync();
-        if (categoriaProduto == null)
+        SessaoDispositivoSnapshot sessaoDispositivo = await this.findOneQuery.Execute(identidade, cancellationToken).NoSync();
+        if (sessaoDispositivo == null)
             return null;
 
-        return categoriaProduto;
+        return sessaoDispositivo;
     }
 
 

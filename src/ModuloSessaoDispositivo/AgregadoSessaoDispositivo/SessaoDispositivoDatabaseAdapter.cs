@@ -19,8 +19,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
         public SessaoDispositivoSnapshot FromDataReader(MappedDbDataReader reader)
         {
-            DateTime? endDateTime = reader.GetDateTimeFromNullableUnixTime("endDateTime");
-
             float? areaProdutivaComValor = reader.GetNullableFloat("productive_area");
             float? areaPercorridaComValor = reader.GetNullableFloat("traveled_area");
             float? distanciaProdutivaComValor = reader.GetNullableFloat("productive_distance");

@@ -61,11 +61,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoDisp
 
         public async Task<TelemetriaDispositivo?> Restaurar(IdentidadeTelemetriaDispositivo identidade, CancellationToken cancellationToken = default)
         {
-            var eventoAlarmeDispositivo = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            if (eventoAlarmeDispositivo == null)
+            var telemetriaDispositivo = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            if (telemetriaDispositivo == null)
                 return null;
 
-            return eventoAlarmeDispositivo;            
+            return telemetriaDispositivo;            
         }
 
         Task<bool> RepositorioLeituraTelemetriaDispositivo.Existe(IdentidadeTelemetriaDispositivo identidade, CancellationToken cancellationToken)
