@@ -15,92 +15,92 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         /// <summary>
         ///  Nome da tabela mapeado para a classe.
         /// </summary>
-        public const String TableName = "mission_occupation_summary"; /*[name('mission_occupation_summary')]*/
+        public const String TableName = "mission_occupation_summary";
 
         /// <summary>
         ///  Mapeamento da propriedade DataSessaoReceitaMissao.
         /// </summary>
-        public const String DataSessaoReceitaMissao = "idmissionsession"; /*[name('idmissionsession')]*/
+        public const String DataSessaoReceitaMissao = "idmissionsession";
 
         /// <summary>
         ///  Mapeamento da propriedade Dispositivo.
         /// </summary>
-        public const String Dispositivo = "iddevice"; /*[name('iddevice')]*/
+        public const String Dispositivo = "iddevice";
 
         /// <summary>
         ///  Mapeamento da propriedade Receita.
         /// </summary>
-        public const String Receita = "idrecipe"; /*[name('idrecipe')]*/
+        public const String Receita = "idrecipe";
 
         /// <summary>
         ///  Mapeamento da propriedade EventoOcupacao.
         /// </summary>
-        public const String EventoOcupacao = "idocupationevent"; /*[name('idocupationevent')]*/
+        public const String EventoOcupacao = "idocupationevent";
 
         /// <summary>
         ///  Mapeamento da propriedade QuantidadeOcorrencias.
         /// </summary>
-        public const String QuantidadeOcorrencias = "quantity"; /*[name('quantity')]*/
+        public const String QuantidadeOcorrencias = "quantity";
 
         /// <summary>
         ///  Mapeamento da propriedade Duracao.
         /// </summary>
-        public const String Duracao = "duration"; /*[name('duration')]*/
+        public const String Duracao = "duration";
 
         /// <summary>
         ///  Mapeamento da propriedade AreaCoberta.
         /// </summary>
-        public const String AreaCoberta = "covered_area"; /*[name('covered_area')]*/
+        public const String AreaCoberta = "covered_area";
 
         /// <summary>
         ///  Mapeamento da propriedade DistanciaPercorrida.
         /// </summary>
-        public const String DistanciaPercorrida = "traveled_distance"; /*[name('traveled_distance')]*/
+        public const String DistanciaPercorrida = "traveled_distance";
 
         /// <summary>
         ///  Mapeamento da propriedade TotalProduto.
         /// </summary>
-        public const String TotalProduto = "total_product"; /*[name('total_product')]*/
+        public const String TotalProduto = "total_product";
 
         /// <summary>
         ///  Mapeamento da propriedade DoseTeorica.
         /// </summary>
-        public const String DoseTeorica = "teorichal_dosage"; /*[name('teorichal_dosage')]*/
+        public const String DoseTeorica = "teorichal_dosage";
 
         /// <summary>
         ///  Mapeamento da propriedade MediaDoseReal.
         /// </summary>
-        public const String MediaDoseReal = "dosage_avarage"; /*[name('dosage_avarage')]*/
+        public const String MediaDoseReal = "dosage_avarage";
 
         /// <summary>
         ///  Mapeamento da propriedade DesvioPadraoDoseReal.
         /// </summary>
-        public const String DesvioPadraoDoseReal = "dosage_standarddeviation"; /*[name('dosage_standarddeviation')]*/
+        public const String DesvioPadraoDoseReal = "dosage_standarddeviation";
 
         /// <summary>
         ///  Mapeamento da propriedade MediaErroDose.
         /// </summary>
-        public const String MediaErroDose = "dosage_error_avarage"; /*[name('dosage_error_avarage')]*/
+        public const String MediaErroDose = "dosage_error_avarage";
 
         /// <summary>
         ///  Mapeamento da propriedade DesvioPadraoErroDose.
         /// </summary>
-        public const String DesvioPadraoErroDose = "dosage_error_standarddeviation"; /*[name('dosage_error_standarddeviation')]*/
+        public const String DesvioPadraoErroDose = "dosage_error_standarddeviation";
 
         /// <summary>
         ///  Mapeamento da propriedade MediaVelocidade.
         /// </summary>
-        public const String MediaVelocidade = "speed_avarage"; /*[name('speed_avarage')]*/
+        public const String MediaVelocidade = "speed_avarage";
 
         /// <summary>
         ///  Mapeamento da propriedade DesvioPadraoVelocidade.
         /// </summary>
-        public const String DesvioPadraoVelocidade = "speed_standarddeviation"; /*[name('speed_standarddeviation')]*/
+        public const String DesvioPadraoVelocidade = "speed_standarddeviation";
 
         /// <summary>
         ///  Mapeamento da propriedade Version.
         /// </summary>
-        public const String Version = "version"; /*[name('version')]*/
+        public const String Version = "version";
 
 
         /// <summary>

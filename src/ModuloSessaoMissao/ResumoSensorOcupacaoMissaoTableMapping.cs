@@ -15,62 +15,62 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         /// <summary>
         ///  Nome da tabela mapeado para a classe.
         /// </summary>
-        public const String TableName = "mission_occupation_sensor_summary"; /*[name('mission_occupation_sensor_summary')]*/
+        public const String TableName = "mission_occupation_sensor_summary";
 
         /// <summary>
         ///  Mapeamento da propriedade DataSessaoReceitaMissao.
         /// </summary>
-        public const String DataSessaoReceitaMissao = "idmissionsession"; /*[name('idmissionsession')]*/
+        public const String DataSessaoReceitaMissao = "idmissionsession";
 
         /// <summary>
         ///  Mapeamento da propriedade Dispositivo.
         /// </summary>
-        public const String Dispositivo = "iddevice"; /*[name('iddevice')]*/
+        public const String Dispositivo = "iddevice";
 
         /// <summary>
         ///  Mapeamento da propriedade Receita.
         /// </summary>
-        public const String Receita = "idrecipe"; /*[name('idrecipe')]*/
+        public const String Receita = "idrecipe";
 
         /// <summary>
         ///  Mapeamento da propriedade EventoOcupacao.
         /// </summary>
-        public const String EventoOcupacao = "idocupationevent"; /*[name('idocupationevent')]*/
+        public const String EventoOcupacao = "idocupationevent";
 
         /// <summary>
         ///  Mapeamento da propriedade EventoSensor.
         /// </summary>
-        public const String EventoSensor = "idsensorevent"; /*[name('idsensorevent')]*/
+        public const String EventoSensor = "idsensorevent";
 
         /// <summary>
         ///  Mapeamento da propriedade QuantidadeOcorrencias.
         /// </summary>
-        public const String QuantidadeOcorrencias = "quantity"; /*[name('quantity')]*/
+        public const String QuantidadeOcorrencias = "quantity";
 
         /// <summary>
         ///  Mapeamento da propriedade AreaCoberta.
         /// </summary>
-        public const String AreaCoberta = "covered_area"; /*[name('covered_area')]*/
+        public const String AreaCoberta = "covered_area";
 
         /// <summary>
         ///  Mapeamento da propriedade DistanciaPercorrida.
         /// </summary>
-        public const String DistanciaPercorrida = "traveled_distance"; /*[name('traveled_distance')]*/
+        public const String DistanciaPercorrida = "traveled_distance";
 
         /// <summary>
         ///  Mapeamento da propriedade MediaValor.
         /// </summary>
-        public const String MediaValor = "value_avarage"; /*[name('value_avarage')]*/
+        public const String MediaValor = "value_avarage";
 
         /// <summary>
         ///  Mapeamento da propriedade DesvioPadraoValor.
         /// </summary>
-        public const String DesvioPadraoValor = "value_standarddeviation"; /*[name('value_standarddeviation')]*/
+        public const String DesvioPadraoValor = "value_standarddeviation";
 
         /// <summary>
         ///  Mapeamento da propriedade Version.
         /// </summary>
-        public const String Version = "version"; /*[name('version')]*/
+        public const String Version = "version";
 
 
         /// <summary>

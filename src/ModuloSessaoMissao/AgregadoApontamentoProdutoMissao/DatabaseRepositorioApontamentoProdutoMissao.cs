@@ -79,14 +79,14 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         public async Task<ApontamentoProdutoMissao> Restaurar(IdentidadeApontamentoProdutoMissao identidade, CancellationToken cancellationToken = default)
         {
-            ApontamentoProdutoMissao categoriaProduto =
+            ApontamentoProdutoMissao apontamentoProduto =
                 await findOneQuery.Execute(
                     value: identidade,
                     cancellationToken: cancellationToken)
                 .NoSync();
-            if (categoriaProduto == null)
+            if (apontamentoProduto == null)
                 return null;
-            return categoriaProduto;
+            return apontamentoProduto;
         }
 
         Task<bool> RepositorioLeituraApontamentoProdutoMissao.Existe(IdentidadeApontamentoProdutoMissao identidade, CancellationToken cancellationToken)

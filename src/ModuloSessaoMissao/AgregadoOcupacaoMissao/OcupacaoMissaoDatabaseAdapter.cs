@@ -55,16 +55,16 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
             var pontoGeografico = new Position2D(new ArcDegree(reader.GetDouble("latitude")), new ArcDegree(reader.GetDouble("longitude")));
             var duracao = new Second(reader.GetFloat("duration"));
-            Hectare? areaCoberta = nullableCoveredArea == null ? (Hectare?)null : new Hectare(nullableCoveredArea.Value);
-            Kilometre? distanciaPercorrida = nullableTraveledDistance == null ? (Kilometre?)null : new Kilometre(nullableTraveledDistance.Value);
+            Hectare? areaCoberta = nullableCoveredArea == null ? null : new Hectare(nullableCoveredArea.Value);
+            Kilometre? distanciaPercorrida = nullableTraveledDistance == null ? null : new Kilometre(nullableTraveledDistance.Value);
             QuantidadeProduto totalProduto = nullableTotalProduct == null ? null : new QuantidadeProduto(nullableTotalProduct.Value);
             QuantidadeProduto doseTeorica = nullableTeorichalDosage == null ? null : new QuantidadeProduto(nullableTeorichalDosage.Value);
             QuantidadeProduto mediaDoseReal = nullableDosageAvarage == null ? null : new QuantidadeProduto(nullableDosageAvarage.Value);
             QuantidadeProduto desvioPadraoDoseReal = nullableDosageStandardDeviation == null ? null : new QuantidadeProduto(nullableDosageStandardDeviation.Value);
             QuantidadeProduto mediaErroDose = nullableDosageErrorAvarage == null ? null : new QuantidadeProduto(nullableDosageErrorAvarage.Value);
             QuantidadeProduto desvioPadraoErroDose = nullableDosageErrorStandardDeviation == null ? null : new QuantidadeProduto(nullableDosageErrorStandardDeviation.Value);
-            KilometrePerHour? mediaVelocidade = nullableSpeedAvarage == null ? (KilometrePerHour?)null : new KilometrePerHour(nullableSpeedAvarage.Value);
-            KilometrePerHour? desvioPadraoVelocidade = nullableSpeedStandardDeviation == null ? (KilometrePerHour?)null : new KilometrePerHour(nullableSpeedStandardDeviation.Value);
+            KilometrePerHour? mediaVelocidade = nullableSpeedAvarage == null ? null : new KilometrePerHour(nullableSpeedAvarage.Value);
+            KilometrePerHour? desvioPadraoVelocidade = nullableSpeedStandardDeviation == null ? null : new KilometrePerHour(nullableSpeedStandardDeviation.Value);
 
             return new OcupacaoMissaoSnapshot
             (

@@ -10,7 +10,6 @@ using Solribex.Infrastructure.Database.RepositoryServicing;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoResumoOcupacaoMissao;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 using Solribex.Validation;
-using RepositoryQuery = Solribex.Infrastructure.Database.RepositoryServicing.RepositoryQuery<Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao.IdentidadeResumoOcupacaoMissao, Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao.AgregadoResumoOcupacaoMissao.ResumoOcupacaoMissaoSnapshot>;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao.AgregadoResumoOcupacaoMissao
 {
@@ -21,7 +20,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
     {
         private readonly ConnectionManager connectionManager;
         private readonly RepositoryCommand<ResumoOcupacaoMissao> insertCommand;
-        private readonly RepositoryQuery findOneQuery;
+        private readonly RepositoryQuery<IdentidadeResumoOcupacaoMissao, ResumoOcupacaoMissaoSnapshot> findOneQuery;
         private readonly RepositoryCommand<ResumoOcupacaoMissaoSnapshot> updateCommand;
         private readonly RepositoryCommand<ResumoOcupacaoMissaoSnapshot> deleteCommand;
 
@@ -67,16 +66,16 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         {
             Requires.NotNull(ocupacaoContrato, nameof(ocupacaoContrato));
 
-            ResumoOcupacaoMissaoSnapshot ocupacaoContratoSnapshot = ocupacaoContrato as ResumoOcupacaoMissaoSnapshot;
+            ResumoOcupacaoMissaoSnapshot resumoOcupacaoMissaoSnapshot = ocupacaoContrato as ResumoOcupacaoMissaoSnapshot;
 
-            Verify.Operation(ocupacaoContratoSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoMissaoSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
 
             using(ScopedUnitOfWork scope = new ScopedUnitOfWork(context, this.connectionManager))
             {
                 await scope.Begin().NoSync();
 
                 await this.deleteCommand.Execute(
-                        ocupacaoContratoSnapshot,
+                        resumoOcupacaoMissaoSnapshot,
                         scope.Context)
                     .NoSync();
 
@@ -88,13 +87,13 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
             IdentidadeResumoOcupacaoMissao identidade,
             CancellationToken cancellationToken = default)
         {
-            ResumoOcupacaoMissaoSnapshot ocupacaoContrato =
+            ResumoOcupacaoMissaoSnapshot resumoOcupacaoMissao =
                 await this.findOneQuery.Execute(identidade, cancellationToken)
                     .NoSync();
 
-            if (ocupacaoContrato == null) return null;
+            if (resumoOcupacaoMissao == null) return null;
 
-            return ocupacaoContrato;
+            return resumoOcupacaoMissao;
         }
 
         public async Task Salvar(
@@ -103,16 +102,16 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
         {
             Requires.NotNull(ocupacaoContrato, nameof(ocupacaoContrato));
 
-            ResumoOcupacaoMissaoSnapshot ocupacaoContratoSnapshot = ocupacaoContrato as ResumoOcupacaoMissaoSnapshot;
+            ResumoOcupacaoMissaoSnapshot resumoOcupacaoMissaoSnapshot = ocupacaoContrato as ResumoOcupacaoMissaoSnapshot;
 
-            Verify.Operation(ocupacaoContratoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoMissaoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
 
             using(ScopedUnitOfWork scope = new ScopedUnitOfWork(context, this.connectionManager))
             {
                 await scope.Begin().NoSync();
 
                 await this.updateCommand.Execute(
-                        ocupacaoContratoSnapshot,
+                        resumoOcupacaoMissaoSnapshot,
                         scope.Context)
                     .NoSync();
 

@@ -65,9 +65,9 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         public async Task<SensorApontamentoProdutoMissao> Restaurar(IdentidadeSensorApontamentoProdutoMissao identidade, CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            if (categoriaProduto == null) return null;
-            return categoriaProduto;
+            var apontamentoProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            if (apontamentoProduto == null) return null;
+            return apontamentoProduto;
         }
 
         Task<bool> RepositorioLeituraSensorApontamentoProdutoMissao.Existe(IdentidadeSensorApontamentoProdutoMissao identidade, CancellationToken cancellationToken) =>

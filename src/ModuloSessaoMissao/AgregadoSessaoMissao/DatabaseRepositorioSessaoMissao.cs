@@ -64,26 +64,26 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         public async Task<Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSessaoMissao.SessaoMissao> Restaurar(IdentidadeSessaoMissao identidade, CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await _findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            var sessaoMissao = await _findOneQuery.Execute(identidade, cancellationToken).NoSync();
 
-            if(categoriaProduto == null)
+            if(sessaoMissao == null)
                 return null;
 
-            return categoriaProduto;
+            return sessaoMissao;
         }
 
         public async Task Salvar(Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoMissao.AgregadoSessaoMissao.SessaoMissao sessaoMissao, WorkContext context = null)
         {
             Requires.NotNull(sessaoMissao, nameof(sessaoMissao));
 
-            var categoriaProdutoSnapshot = sessaoMissao as SessaoMissaoSnapshot;
-            Verify.Operation(categoriaProdutoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
+            var sessaoMissaoSnapshot = sessaoMissao as SessaoMissaoSnapshot;
+            Verify.Operation(sessaoMissaoSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
 
             using var scope = new ScopedUnitOfWork(context, connectionManager);
 
             await scope.Begin().NoSync();
 
-            await _updateCommand.Execute(categoriaProdutoSnapshot, scope.Context).NoSync();
+            await _updateCommand.Execute(sessaoMissaoSnapshot, scope.Context).NoSync();
 
             scope.Commit();
         }

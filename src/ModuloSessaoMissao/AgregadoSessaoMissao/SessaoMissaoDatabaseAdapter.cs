@@ -20,7 +20,7 @@ using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoMissao;
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMissao.AgregadoSessaoMissao
 {
 	/// <summary>
-	/// Classe que adapta o mapeamento dos parâmetros de SessionMission e DataReader
+	/// Classe que adapta o mapeamento dos parâmetros de SessaoMissao e DataReader
 	/// </summary>
 	sealed class SessaoMissaoDatabaseAdapter : DatabaseAdapter<SessaoMissaoSnapshot>, ObjectToDatabaseAdapter<SessaoMissao>, ObjectToDatabaseAdapter<IdentidadeSessaoMissao>
 	{
@@ -97,8 +97,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
 		public IEnumerable<DbParameterDefinition> ToDbParameters(SessaoMissao value)
 		{
-			foreach (var par in ToDbParameters(value.Identidade))
-				yield return par;
+			foreach (var parameter in ToDbParameters(value.Identidade))
+				yield return parameter;
 
 			yield return new DbParameterDefinition("idvehicle", value.IdentidadeVeiculo.Valor);
 			yield return new DbParameterDefinition("idfleet", value.IdentidadeFrota.Valor);

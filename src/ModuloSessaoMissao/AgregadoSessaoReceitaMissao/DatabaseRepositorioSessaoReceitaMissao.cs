@@ -67,11 +67,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoMiss
 
         public async Task<SessaoReceitaMissao> Restaurar(IdentidadeSessaoReceitaMissao identidade, CancellationToken cancellationToken = default(CancellationToken))
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            if (categoriaProduto == null)
+            var sessaoReceita = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            if (sessaoReceita == null)
                 return null;
 
-            return categoriaProduto;
+            return sessaoReceita;
         }
 
         Task<bool> RepositorioLeituraSessaoReceitaMissao.Existe(IdentidadeSessaoReceitaMissao identidade, CancellationToken cancellationToken)
