@@ -57,15 +57,14 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             var mediaVelocidade = (media == null) ? new Mathematics.Model.Dimensions.Speed.KilometrePerHour?() : new Mathematics.Model.Dimensions.Speed.KilometrePerHour(media.Value);
             var desvioPadraoVelocidade = (desvioPadrao == null) ? new Mathematics.Model.Dimensions.Speed.KilometrePerHour?() : new Mathematics.Model.Dimensions.Speed.KilometrePerHour(desvioPadrao.Value);
 
-            var occupation = new OcupacaoOperadorSnapshot(identidade,
-                                                          pontoGeografico,
-                                                          duracao,
-                                                          areaCoberta,
-                                                          distanciaPercorrida,
-                                                          mediaVelocidade,
-                                                          desvioPadraoVelocidade,
-                                                          reader.GetEntityVersion("version"));
-            return occupation;
+            return new OcupacaoOperadorSnapshot(identidade,
+                                                pontoGeografico,
+                                                duracao,
+                                                areaCoberta,
+                                                distanciaPercorrida,
+                                                mediaVelocidade,
+                                                desvioPadraoVelocidade,
+                                                reader.GetEntityVersion("version"));
         }
 
 

@@ -65,15 +65,15 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
         {
             Requires.NotNull(ocupacaoOperador, nameof(ocupacaoOperador));
 
-            var ocupacaoOperadorSnapshot = ocupacaoOperador as ResumoOcupacaoOperadorSnapshot;
+            var resumoOcupacaoOperadorSnapshot = ocupacaoOperador as ResumoOcupacaoOperadorSnapshot;
 
-            Verify.Operation(ocupacaoOperadorSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoOperadorSnapshot != null, Strings.RemoverEntidadeNaoAdicionada);
 
             using var scope = new ScopedUnitOfWork(context, connectionManager);
 
             await scope.Begin().NoSync();
 
-            await deleteCommand.Execute(ocupacaoOperadorSnapshot, scope.Context).NoSync();
+            await deleteCommand.Execute(resumoOcupacaoOperadorSnapshot, scope.Context).NoSync();
 
             scope.Commit();
         }
@@ -83,12 +83,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             IdentidadeResumoOcupacaoOperador identidade,
             CancellationToken cancellationToken = default)
         {
-            var ocupacaoOperador = await findOneQuery.Execute(
+            var resumoOcupacaoOperador = await findOneQuery.Execute(
                 identidade, cancellationToken).NoSync();
 
-            if (ocupacaoOperador == null) return null;
+            if (resumoOcupacaoOperador == null) return null;
 
-            return ocupacaoOperador;
+            return resumoOcupacaoOperador;
         }
 
         /// <inheritdoc />
@@ -96,15 +96,15 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
         {
             Requires.NotNull(ocupacaoOperador, nameof(ocupacaoOperador));
 
-            var ocupacaoOperadorSnapshot = ocupacaoOperador as ResumoOcupacaoOperadorSnapshot;
+            var resumoOcupacaoOperadorSnapshot = ocupacaoOperador as ResumoOcupacaoOperadorSnapshot;
 
-            Verify.Operation(ocupacaoOperadorSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
+            Verify.Operation(resumoOcupacaoOperadorSnapshot != null, Strings.SalvarEntidadeNaoAdicionada);
 
             using var scope = new ScopedUnitOfWork(context, connectionManager);
 
             await scope.Begin().NoSync();
 
-            await updateCommand.Execute(ocupacaoOperadorSnapshot, scope.Context).NoSync();
+            await updateCommand.Execute(resumoOcupacaoOperadorSnapshot, scope.Context).NoSync();
 
             scope.Commit();
         }

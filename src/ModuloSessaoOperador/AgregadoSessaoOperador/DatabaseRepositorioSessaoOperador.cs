@@ -74,11 +74,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
 
         public async System.Threading.Tasks.Task<Operacao.Dominio.Campo.Modelo.ModuloSessaoOperador.AgregadoSessaoOperador.SessaoOperador> Restaurar(IdentidadeSessaoOperador identidade, System.Threading.CancellationToken cancellationToken = default)
         {
-            var categoriaProduto = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
-            if (categoriaProduto == null)
+            var sessaoOperador = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            if (sessaoOperador == null)
                 return null;
 
-            return categoriaProduto;
+            return sessaoOperador;
         }
 
         public async System.Threading.Tasks.Task Salvar(Operacao.Dominio.Campo.Modelo.ModuloSessaoOperador.AgregadoSessaoOperador.SessaoOperador sessaoOperador, WorkContext context = default)

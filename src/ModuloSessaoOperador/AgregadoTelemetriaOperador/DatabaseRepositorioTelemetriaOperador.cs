@@ -92,12 +92,12 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoOper
             CancellationToken cancellationToken = default
         )
         {
-            var eventoAlarmeOperador = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            var telemetriaOperador = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
 
-            if (eventoAlarmeOperador == null)
+            if (telemetriaOperador == null)
                 return null;
             
-            return eventoAlarmeOperador;
+            return telemetriaOperador;
         }
 
         Task<bool> RepositorioLeituraTelemetriaOperador.Existe
