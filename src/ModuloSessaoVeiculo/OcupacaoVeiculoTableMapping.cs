@@ -110,8 +110,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
 
         private static TableMappingColumnGroups ColumnGroupsIterator()
         {
-            var mappings = new TableMappingColumnGroups();
-            return VersionedModelColumnGroup.AddVersionColumn(mappings, OcupacaoVeiculoTableMapping.Version);
+            var groups = new TableMappingColumnGroups();
+            return VersionedModelColumnGroup.AddVersionColumn(groups, OcupacaoVeiculoTableMapping.Version);
         }
     }
 }

@@ -109,9 +109,8 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
     /// <returns>Column groups iterator.</returns>
     static TableMappingColumnGroups ColumnGroupsIterator()
     {
-      var _result = new TableMappingColumnGroups();
-      _result = VersionedModelColumnGroup.AddVersionColumn(_result, Version);
-      return _result;
+      var groups = new TableMappingColumnGroups();
+      return VersionedModelColumnGroup.AddVersionColumn(groups, Version);
     }
   }
 }

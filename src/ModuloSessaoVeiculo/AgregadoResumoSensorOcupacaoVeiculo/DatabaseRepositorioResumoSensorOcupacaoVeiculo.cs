@@ -11,8 +11,7 @@ using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoResumoS
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 using Solribex.Validation;
 
-using _DomainExtensions = Solribex.Domain.Infrastructure.Database.WorkContextExtensions;
-using _RepositoryQueryExtensions = Solribex.Infrastructure.Database.RepositoryServicing.RepositoryQueryExtensions ;
+using Solribex.Domain.Infrastructure.Database;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeiculo.AgregadoResumoSensorOcupacaoVeiculo;
 
@@ -56,7 +55,7 @@ internal sealed class DatabaseRepositorioResumoSensorOcupacaoVeiculo :
 
         await scope.Begin().NoSync();
 
-        await _DomainExtensions.Execute(insertCommand, ocupacaoVeiculo, scope.Context).NoSync();
+        await WorkContextExtensions.Execute(insertCommand, ocupacaoVeiculo, scope.Context).NoSync();
 
         scope.Commit();
     }
@@ -76,7 +75,7 @@ internal sealed class DatabaseRepositorioResumoSensorOcupacaoVeiculo :
 
         await scope.Begin().NoSync();
 
-        await _DomainExtensions.Execute(deleteCommand, ocupacaoVeiculoSnapshot, scope.Context).NoSync();
+        await WorkContextExtensions.Execute(deleteCommand, ocupacaoVeiculoSnapshot, scope.Context).NoSync();
 
         scope.Commit();
     }
@@ -85,7 +84,7 @@ internal sealed class DatabaseRepositorioResumoSensorOcupacaoVeiculo :
         IdentidadeResumoSensorOcupacaoVeiculo identidade,
         CancellationToken cancellationToken = default)
     {
-        var ocupacaoVeiculo = await _RepositoryQueryExtensions
+        var ocupacaoVeiculo = await RepositoryQueryExtensions
             .Execute(findOneQuery, identidade, cancellationToken).NoSync();
         if (ocupacaoVeiculo == null)
             return default;
@@ -102,7 +101,7 @@ internal sealed class DatabaseRepositorioResumoSensorOcupacaoVeiculo :
 
         await scope.Begin().NoSync();
 
-        await _DomainExtensions.Execute(updateCommand, ocupacaoVeiculoSnapshot, scope.Context).NoSync();
+        await WorkContextExtensions.Execute(updateCommand, ocupacaoVeiculoSnapshot, scope.Context).NoSync();
 
         scope.Commit();
     }

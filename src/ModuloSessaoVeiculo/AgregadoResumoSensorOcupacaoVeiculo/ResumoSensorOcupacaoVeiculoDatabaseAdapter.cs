@@ -7,7 +7,7 @@ using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Operacao.Dominio.Campo.Modelo.ModuloSessaoVeiculo.AgregadoResumoSensorOcupacaoVeiculo;
 using Solribex.Operacao.Dominio.Estrutura.Modelo.ModuloSessaoVeiculo;
 
-using _DatabaseExtensions = Solribex.Domain.Infrastructure.Database.MappedDbDataReaderExtensions;
+using Solribex.Domain.Infrastructure.Database;
 
 namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeiculo.AgregadoResumoSensorOcupacaoVeiculo;
 
@@ -35,7 +35,7 @@ internal sealed class ResumoSensorOcupacaoVeiculoDatabaseAdapter :
             distanciaPercorrida == null ? default(Kilometre?) : new(distanciaPercorrida.Value),
             reader.GetNullableDouble("value_avarage"),
             reader.GetNullableDouble("value_standarddeviation"),
-            _DatabaseExtensions.GetEntityVersion(reader, "version"));
+            MappedDbDataReaderExtensions.GetEntityVersion(reader, "version"));
     }
 
     public IEnumerable<DbParameterDefinition> ToDbParameters(IdentidadeResumoSensorOcupacaoVeiculo value)

@@ -75,14 +75,14 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
 
         public async Task<SensorTelemetriaVeiculo> Restaurar(IdentidadeSensorTelemetriaVeiculo identidade, CancellationToken cancellationToken = default)
         {
-            var eventoAlarmeVeiculo = await findOneQuery
+            var sensorTelemetriaVeiculo = await findOneQuery
                 .Execute(identidade, cancellationToken)
                 .NoSync();
 
-            if (eventoAlarmeVeiculo == default)
+            if (sensorTelemetriaVeiculo == default)
                 return default;
 
-            return eventoAlarmeVeiculo;
+            return sensorTelemetriaVeiculo;
         }
 
         Task<bool> RepositorioLeituraSensorTelemetriaVeiculo.Existe(IdentidadeSensorTelemetriaVeiculo identidade, CancellationToken cancellationToken)

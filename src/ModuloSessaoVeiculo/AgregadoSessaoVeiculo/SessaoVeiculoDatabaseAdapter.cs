@@ -57,7 +57,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
       var idFrota = new IdentidadeFrota(reader.GetInt32("idfleet"));
       var idFrenteTrabalho = new IdentidadeFrenteTrabalho(reader.GetInt32("idworkfront"));
       var idTurno = new IdentidadeTurno(reader.GetInt32("idworkshift"));
-      var dataFimPuro = reader.GetDateTimeFromNullableUnixTime("endDateTime");
 
       return new SessaoVeiculoSnapshot(
         idSessaoVeiculo,
@@ -65,7 +64,7 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
         idFrota,
         idFrenteTrabalho,
         idTurno,
-        dataFimPuro,
+        dataFim,
         areaProdutiva == null ? null : (Hectare?)new Hectare(areaProdutiva.Value),
         areaPercorrida == null ? null : (Hectare?)new Hectare(areaPercorrida.Value),
         distanciaProdutiva == null ? null : (Kilometre?)new Kilometre(distanciaProdutiva.Value),

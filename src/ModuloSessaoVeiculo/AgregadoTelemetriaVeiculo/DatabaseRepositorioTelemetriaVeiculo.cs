@@ -52,11 +52,11 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoVeic
 
         public async Task<TelemetriaVeiculo> Restaurar(IdentidadeTelemetriaVeiculo identidade, CancellationToken cancellationToken = default)
         {
-            var eventoAlarmeVeiculo = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
+            var telemetriaVeiculo = await findOneQuery.Execute(identidade, cancellationToken).NoSync();
 
-            if (eventoAlarmeVeiculo == null) return null;
+            if (telemetriaVeiculo == null) return null;
 
-            return eventoAlarmeVeiculo;
+            return telemetriaVeiculo;
         }
 
         Task<bool> RepositorioLeituraTelemetriaVeiculo.Existe(IdentidadeTelemetriaVeiculo identidade, CancellationToken cancellationToken) => Existe(identidade, cancellationToken);
