@@ -2,8 +2,6 @@ namespace Solribex.Operacao.Dominio.Campo.Modelo.Infraestrutura.ModuloSessaoCont
 
 using Solribex.Infrastructure.Database.DataMapping;
 
-using System;
-
 using System.Collections.Generic;
 
 using System.Data;
